@@ -1,0 +1,22 @@
+using System.Drawing;
+
+namespace Agilent.BELDEREX.GuiModels
+{
+	/// <summary>
+	/// Draw.ColorのColorPalletリストです。
+	/// </summary>
+	public class ColorPallet
+	{
+        #region public static members
+        public static readonly Color ControlBright;
+        #endregion
+
+        #region static construction
+        static ColorPallet()
+        {
+            Color systemColor = System.Drawing.SystemColors.Control;
+            ControlBright = Color.FromArgb((systemColor.R + 510) / 3, (System.Drawing.SystemColors.Control.G + 510) / 3, (System.Drawing.SystemColors.Control.B + 510) / 3);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+namespace Agilent.BELDEREX.GuiModels
+{
+	/// <summary>
+	/// A wait indicator that raises Cancelled when the user cancels the wait.
+	/// </summary>
+	public interface ICancelWaitIndicator : IWaitIndicator
+	{
+		#region Methods ----------------------------------------------------
+		event EventHandler Cancelled;
+		#endregion Methods
+	}
+}

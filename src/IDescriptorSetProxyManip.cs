@@ -1,0 +1,13 @@
+namespace Agilent.BELDEREX.GuiModels
+{
+	/// <summary>
+	/// Lets the owner of a proxy raise its change events.
+	/// </summary>
+	public interface IDescriptorSetProxyManip
+	{
+		#region Methods ----------------------------------------------------
+		void AssertValueChange();
+		void AssertCandidatesChange();
+		#endregion Methods
+	}
+}
