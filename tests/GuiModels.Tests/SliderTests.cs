@@ -1,0 +1,126 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Agilent.BELDEREX.GuiModels;
+using Xunit;
+
+namespace GuiModels.Tests {
+  // The mouse is real X input: XTest makes the X server (Xvfb) send the pointer and button
+  // events that Mono's X11 driver reads, as it would from a user's mouse.
+  public class SliderTests : IDisposable {
+    [DllImport( "libX11.so.6" )] static extern IntPtr XOpenDisplay( IntPtr name );
+    [DllImport( "libX11.so.6" )] static extern int XSync( IntPtr display, bool discard );
+    [DllImport( "libXtst.so.6" )] static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
+    [DllImport( "libXtst.so.6" )] static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+    static readonly IntPtr display = XOpenDisplay( IntPtr.Zero );
+
+    // Width 200, Maximum 4: tick n at x = 10 + 45n, y = 20; the knob is 16x8 around (10 + 45 * Value, 10).
+    readonly Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point( 40, 40 ), ClientSize = new Size( 300, 100 ) };
+    readonly Slider slider = new Slider { Bounds = new Rectangle( 10, 10, 200, 30 ), Maximum = 4 };
+    int changes;
+    bool pressed;
+
+    public SliderTests() {
+      form.Controls.Add( slider );
+      slider.ValueChanged += ( s, e ) => changes++;
+      form.Show();
+      Pump();
+    }
+
+    public void Dispose() {
+      if( pressed ) Button( false ); // a failed test must not leave the button down for the next
+      form.Close();
+      form.Dispose();
+    }
+
+    static void Pump() {
+      XSync( display, false );
+      for( int i = 0; i < 20; i++ ) { Application.DoEvents(); Thread.Sleep( 5 ); }
+    }
+
+    void MoveTo( int x, int y ) {
+      Point p = slider.PointToScreen( new Point( x, y ) );
+      XTestFakeMotionEvent( display, -1, p.X, p.Y, UIntPtr.Zero );
+      Pump();
+    }
+
+    void Button( bool press ) {
+      XTestFakeButtonEvent( display, 1, pressed = press, UIntPtr.Zero );
+      Pump();
+    }
+
+    // What the surface draws: the knob is filled light while KnobDragged.
+    bool KnobDragged {
+      get { return ( (SliderUI)typeof( Slider ).GetField( "gui", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( slider ) ).KnobDragged; }
+    }
+
+    [Fact]
+    public void ClickOnTickSetsValueOnce() {
+      MoveTo( 100, 20 );
+      Button( true );
+      Button( false );
+      Assert.Equal( 2, slider.Value );
+      Assert.Equal( 1, changes );
+      Assert.False( KnobDragged );
+    }
+
+    [Fact]
+    public void DragOfKnobFollowsNearestTickAndEndsUndragged() {
+      MoveTo( 10, 10 );
+      Button( true );
+      MoveTo( 150, 35 );
+      Assert.Equal( 3, slider.Value );
+      Assert.True( KnobDragged );
+      MoveTo( 60, 35 );
+      Button( false );
+      Assert.Equal( 1, slider.Value );
+      Assert.Equal( 2, changes );
+      Assert.False( KnobDragged );
+    }
+
+    [Fact]
+    public void ClickOnKnobAloneLeavesValueAndEndsUndragged() {
+      slider.Value = 2;
+      MoveTo( 100, 10 );
+      Button( true );
+      Assert.True( KnobDragged );
+      Button( false );
+      Assert.Equal( 2, slider.Value );
+      Assert.Equal( 1, changes );
+      Assert.False( KnobDragged );
+    }
+
+    [Fact]
+    public void LostCaptureMidDragEndsItAndKeepsTheValueReached() {
+      MoveTo( 10, 10 );
+      Button( true );
+      MoveTo( 100, 10 );
+      slider.Capture = false;
+      Pump();
+      MoveTo( 190, 10 );
+      Button( false );
+      Assert.Equal( 2, slider.Value );
+      Assert.False( KnobDragged );
+    }
+
+    [Fact]
+    public void DisabledSliderIgnoresTheMouseEvenMidDrag() {
+      MoveTo( 10, 10 );
+      Button( true );
+      MoveTo( 60, 10 );
+      slider.Enabled = false;
+      Assert.False( KnobDragged );
+      MoveTo( 190, 10 );
+      Button( false );
+      MoveTo( 100, 20 );
+      Button( true );
+      Button( false );
+      Assert.Equal( 1, slider.Value );
+      Assert.Equal( 1, changes );
+      Assert.False( KnobDragged );
+    }
+  }
+}
