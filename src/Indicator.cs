@@ -1,6 +1,6 @@
 using System;
 
-using Agilent.BELDEREX.KeyControl;
+using KeyControl;
 
 
 

@@ -197,6 +197,8 @@ namespace Agilent.BELDEREX.GuiModels
 				if( handlersMutex.WaitOne( 0, false ) ) { CloseHandlersMutex(); }
 			}
 			catch( ObjectDisposedException ) {}
+			// The device thread that held the mutex has ended, which hands the mutex to this thread.
+			catch( AbandonedMutexException ) { CloseHandlersMutex(); }
 			finally
 			{
 				disposed = true;

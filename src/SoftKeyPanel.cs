@@ -263,6 +263,7 @@ namespace Agilent.BELDEREX.GuiModels {
 			// このメソッド、フォーム デザイナのサポートに必要です。
 			// コード エディタを使用してこのメソッドを変更しないでください。
 			InitializeComponent();
+			this.PageEnd = new PageEndMark(this);
 			// Hardware keys 3 to 9 map to the labels from bottom to top: Button9 is the first
 			// (top) label and Button3 is the seventh, the slot that can hold MORE.
 			this.keyControl = new KeyControlFiltered(this, 0x1U);
@@ -299,17 +300,18 @@ namespace Agilent.BELDEREX.GuiModels {
       }
 
 		private class PageEndMark {
+			private readonly SoftKeyPanel owner;
+			public PageEndMark(SoftKeyPanel owner) { this.owner = owner; }
 			public override string ToString() {
-				// The page counter is static, so every SoftKeyPanel instance shares it and the
-				// label shows whichever list was arranged last.
-				return "MORE\n" + SoftKeyPanel.currentPageNumber + " / " + SoftKeyPanel.numberOfPages;
+				// Shows the page counter of the panel that owns this marker.
+				return "MORE\n" + owner.currentPageNumber + " / " + owner.numberOfPages;
 			}
 		}
 
 		private static readonly int NumberOfLabels = 7;
-		private static readonly PageEndMark PageEnd = new PageEndMark();
-		private static int numberOfPages;
-		private static int currentPageNumber;
+		private readonly PageEndMark PageEnd;
+		private int numberOfPages;
+		private int currentPageNumber;
 
 		private object [] selectedItems;
 		private object [] items;

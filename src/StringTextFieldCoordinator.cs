@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Agilent.BELDEREX.DataModels;
 using Agilent.BELDEREX.Nls;
-using Agilent.BELDEREX.KeyControl;
+using KeyControl;
 
 namespace Agilent.BELDEREX.GuiModels
 {
