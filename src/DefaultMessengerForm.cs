@@ -266,6 +266,7 @@ namespace Agilent.BELDEREX.GuiModels
 			this.detailsPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.detailsPanel.Controls.Add(this.detailsTextBox);
 			this.detailsPanel.Controls.Add(this.detailsLabel);
+			this.detailsPanel.Controls.Add(this.generateButton);
 			this.detailsPanel.Location = new System.Drawing.Point(0, 128);
 			this.detailsPanel.Name = "detailsPanel";
 			this.detailsPanel.Size = new System.Drawing.Size(386, 200);

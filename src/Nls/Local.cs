@@ -1,0 +1,4 @@
+namespace Agilent.BELDEREX.Nls.Local
+{
+	// Holds no type yet; coordinators import it.
+}
