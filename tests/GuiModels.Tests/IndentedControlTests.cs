@@ -5,20 +5,23 @@ using Xunit;
 
 namespace GuiModels.Tests {
   public class IndentedControlTests {
-    [Fact]
-    public void FlowLayoutPanelGivesItsIndentsToEveryChildAndRefusesOthers() {
-      var panel = new IndentedControlFlowLayoutPanel();
+    [Theory]
+    [InlineData( typeof( IndentedControlFlowLayoutPanel ) )]
+    [InlineData( typeof( IndentedControlPanel ) )]
+    public void PanelGivesItsIndentsToEveryChildAndRefusesOthers( Type type ) {
+      var panel = (IIndentedControlContainar)Activator.CreateInstance( type );
       var first = new IndentedControlFlowLayoutPanel();
       panel.Add( first );
       var indents = new[] { 10, 20 };
-      panel.Indents = indents;
-      var later = new IndentedControlFlowLayoutPanel();
-      panel.Controls.Add( later );
+      panel.SetIndents( indents );
+      var later = new IndentedControlPanel();
+      panel.Control.Controls.Add( later );
 
       Assert.Same( indents, first.Indents );
       Assert.Same( indents, later.Indents );
-      Assert.Throws<ArgumentException>( () => panel.Controls.Add( new Label() ) );
+      Assert.Throws<ArgumentException>( () => panel.Control.Controls.Add( new Label() ) );
       Assert.Equal( 2, panel.Count );
+      Assert.Same( later, panel[1] );
     }
   }
 }
