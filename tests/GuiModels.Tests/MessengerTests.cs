@@ -69,7 +69,7 @@ namespace GuiModels.Tests {
       return shown;
     }
 
-    [Fact( Skip = "needs DefaultMessengerForm resx (issue 6)" )]
+    [Fact]
     public void DefaultMessengerShowsAnErrorWithItsDetailsUntilReset() {
       var m = new DefaultMessenger( null, true );
       bool errorWhileShown = false;
@@ -84,7 +84,7 @@ namespace GuiModels.Tests {
       form.Dispose();
     }
 
-    [Fact( Skip = "needs DefaultMessengerForm resx (issue 6)" )]
+    [Fact]
     public void DefaultMessengerShowsNothingWhenDisabledOrForAnEmptyMessage() {
       var m = new DefaultMessenger( null, false );
       bool shown = false;
@@ -93,7 +93,7 @@ namespace GuiModels.Tests {
       Assert.False( shown || m.ShowError );
     }
 
-    [Fact( Skip = "needs DefaultMessengerForm resx (issue 6)" )]
+    [Fact]
     public void GenerateErrorReportSavesTheMessageAndThePlatform() {
       var path = Path.Combine( Path.GetTempPath(), "report-" + Guid.NewGuid() + ".txt" );
       var m = new DefaultMessenger( null, true );
