@@ -44,9 +44,10 @@ namespace Agilent.BELDEREX.GuiModels {
 
         /// <summary>
         /// One static buffer is shared by all instances; KeyPush and KeyRelease overwrite its key
-        /// code, flag and extra info before each send.
+        /// code, flag and extra info before each send. It is the 28-byte keyboard record (type 1) of
+        /// KeybdInput.cs; the nested 24-byte struct below is not used.
         /// </summary>
-        private static KeybdInput input = new KeybdInput() ;
+        private static GuiModels.KeybdInput input = new GuiModels.KeybdInput() ;
         [StructLayout(LayoutKind.Sequential)]
         private struct KeybdInput {
             #region Constants for byte-array conversion
