@@ -24,7 +24,7 @@ namespace Agilent.BELDEREX.GuiModels {
 			this.sync = null;
 			this.timer = null;
 			// Starts with a no-op handler, so onElapsed is never null when raised.
-			this.onElapsed = new NumericValueStepStoragePeriodElapsedEventHandler(this.Fallback);
+			this.onElapsed = new NumericValueStepStoragePeriodElapsedEventHandler(Fallback);
 		}
 
 		public event NumericValueStepStoragePeriodElapsedEventHandler StoragePeriodElapsed

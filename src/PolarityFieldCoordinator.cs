@@ -29,19 +29,19 @@ namespace Agilent.BELDEREX.GuiModels {
             set { 
                 proxy = value ;
                 // Repaints so the image matches the new proxy's value.
-                buttonPolarity.Invalidate(buttonPolarity.Region) ;
+                buttonPolarity.Invalidate() ;
             }
         }
 
         void IPolarityFieldCoordinator.AssertValueChange() {
-            buttonPolarity.Invalidate(buttonPolarity.Region) ;
+            buttonPolarity.Invalidate() ;
         }
 
         private void polarity_Click(object sender, EventArgs e) {
             // Cycles through the images in order. For example, with 3 images the values go 0, 1, 2
             // and then back to 0. An empty image list makes this divide by zero.
             LimitationByPolarity = (LimitationByPolarity + 1) % imageListPolarity.Images.Count ;
-            buttonPolarity.Invalidate(buttonPolarity.Region) ;
+            buttonPolarity.Invalidate() ;
         }
 
         private void polarity_Paint(object sender, PaintEventArgs e) {

@@ -12,6 +12,9 @@ namespace GuiModels.Tests {
     [DllImport( "libX11.so.6" )] static extern int XFlush( IntPtr display );
     [DllImport( "libXtst.so.6" )] static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, ulong delay );
     [DllImport( "libXtst.so.6" )] static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, ulong delay );
+    [DllImport( "libX11.so.6" )] static extern byte XKeysymToKeycode( IntPtr display, UIntPtr keysym );
+    [DllImport( "libX11.so.6" )] static extern UIntPtr XKeycodeToKeysym( IntPtr display, byte keycode, int index );
+    [DllImport( "libXtst.so.6" )] static extern int XTestFakeKeyEvent( IntPtr display, uint keycode, bool press, ulong delay );
     static IntPtr display;
 
     public static Form Show( params Control[] controls ) {
@@ -45,6 +48,54 @@ namespace GuiModels.Tests {
       XFlush( display );
       Pump( 50 );
     }
+
+    // Turns the real wheel over the point of the control: notches up (button 4) when positive, down (5) when negative.
+    public static void Wheel( Control control, Point at, int notches ) {
+      if ( display == IntPtr.Zero ) display = XOpenDisplay( IntPtr.Zero );
+      var p = control.PointToScreen( at );
+      XTestFakeMotionEvent( display, -1, p.X, p.Y, 0 );
+      for ( int i = 0; i < Math.Abs( notches ); i++ ) {
+        XTestFakeButtonEvent( display, notches > 0 ? 4u : 5u, true, 0 );
+        XTestFakeButtonEvent( display, notches > 0 ? 4u : 5u, false, 0 );
+      }
+      XFlush( display );
+    }
+
+    // Types the text on the real keyboard, as a user would, into the control holding the focus.
+    public static void Type( string text ) {
+      foreach ( char c in text ) Press( c );
+    }
+
+    // Presses and releases one key: Tab, Return, Escape, Back, Left, Right, Home, End or Delete.
+    public static void Key( Keys key ) {
+      Press( key == Keys.Tab ? 0xff09 : key == Keys.Return ? 0xff0d : key == Keys.Escape ? 0xff1b : key == Keys.Back ? 0xff08
+        : key == Keys.Left ? 0xff51 : key == Keys.Right ? 0xff53 : key == Keys.Home ? 0xff50 : key == Keys.End ? 0xff57 : 0xffff );
+    }
+
+    // Presses the keysym (Latin-1 characters are their own keysyms), with Shift when it is the shifted one.
+    static void Press( int keysym ) {
+      if ( display == IntPtr.Zero ) display = XOpenDisplay( IntPtr.Zero );
+      byte code = XKeysymToKeycode( display, (UIntPtr)keysym ), shift = XKeysymToKeycode( display, (UIntPtr)0xffe1 );
+      bool shifted = (int)XKeycodeToKeysym( display, code, 0 ) != keysym;
+      if ( shifted ) XTestFakeKeyEvent( display, shift, true, 0 );
+      XTestFakeKeyEvent( display, code, true, 0 );
+      XTestFakeKeyEvent( display, code, false, 0 );
+      if ( shifted ) XTestFakeKeyEvent( display, shift, false, 0 );
+      XFlush( display );
+      Pump( 30 );
+    }
+
+    // A left click on the point of the control; a tap on the point just tapped waits first, so it is no double click.
+    public static void Tap( Control control, Point at ) {
+      var p = control.PointToScreen( at );
+      if ( p == lastTap ) Pump( 600 - (int)Math.Min( 600, tapped.ElapsedMilliseconds ) );
+      Mouse( control, at, true );
+      Mouse( control, at, false );
+      lastTap = p;
+      tapped.Restart();
+    }
+    static Point lastTap;
+    static readonly Stopwatch tapped = Stopwatch.StartNew();
 
     // Runs answer on the dialog once it is up (a modal dialog blocks the test until then).
     public static void WhenShown( Form dialog, Action answer ) {
