@@ -233,11 +233,10 @@ namespace Agilent.BELDEREX.GuiModels
 			// 
 			// NumericKeyPad
 			// 
-			this.ClientSize = new System.Drawing.Size(264, 192);
-			this.ControlBox = false;
 			this.Controls.Add(this.softKeyPanel);
 			this.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+			this.ClientSize = new System.Drawing.Size(264, 192);
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "NumericKeyPad";

@@ -9,7 +9,7 @@ namespace Agilent.BELDEREX.GuiModels
 	/// A text field on a single TextBox; the base of the text box fields, as ComboBoxField is of
 	/// the combo box ones. Subclasses lay out textBox in their designer code.
 	/// </summary>
-	public class TextBoxField : TextFieldBase, ITextField, IEditMenu
+	public class TextBoxField : TextFieldBase, IEditMenu
 	{
 		private System.ComponentModel.IContainer components = null;
 		protected System.Windows.Forms.TextBox textBox;
@@ -17,6 +17,10 @@ namespace Agilent.BELDEREX.GuiModels
 		public TextBoxField()
 		{
 			InitializeComponent();
+
+			// The traits are applied here rather than on load, so a font given by SetFont stays.
+			TextFieldTraits traits = new TextFieldTraits();
+			traits.ApplyTo(this.textBox);
 
 			// Enter and Leave rather than GotFocus and LostFocus: a modal keypad takes the window
 			// focus without the field being left, and must not be hidden by it.
@@ -190,14 +194,6 @@ namespace Agilent.BELDEREX.GuiModels
 			onTextChanged(this, e);
 		}
 		#endregion
-
-		protected override void OnLoad(EventArgs e)
-		{
-			base.OnLoad (e);
-
-			TextFieldTraits traits = new TextFieldTraits();
-			traits.ApplyTo(this.textBox);
-		}
 
 		#region IEditMenu
 		void IEditMenu.Delete()

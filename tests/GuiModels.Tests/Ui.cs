@@ -61,12 +61,14 @@ namespace GuiModels.Tests {
       XFlush( display );
     }
 
-    // Types the text on the real keyboard, as a user would, into the control holding the focus.
+    // Types the text on the real keyboard, as a user would, into the control holding the focus. With no window
+    // manager the keys go to the window under the pointer, so a test clicks the field (or moves onto it) first.
     public static void Type( string text ) {
       foreach ( char c in text ) Press( c );
     }
 
-    // Presses and releases one key: Tab, Return, Escape, Back, Left, Right, Home, End or Delete.
+    // Presses and releases one key: Tab, Return, Escape, Back, Left, Right, Home, End or Delete. Under Mono, Pump
+    // (DoEvents) hands no dialog key on, so Tab moves the focus only inside a running loop (ShowDialog, Application.Run).
     public static void Key( Keys key ) {
       Press( key == Keys.Tab ? 0xff09 : key == Keys.Return ? 0xff0d : key == Keys.Escape ? 0xff1b : key == Keys.Back ? 0xff08
         : key == Keys.Left ? 0xff51 : key == Keys.Right ? 0xff53 : key == Keys.Home ? 0xff50 : key == Keys.End ? 0xff57 : 0xffff );
