@@ -41,7 +41,7 @@ namespace Agilent.BELDEREX.DataModels
 		}
 
 		/// <summary>
-		/// A value the qualifier rejects throws ArgumentOutOfRangeException and is not stored.
+		/// A value the qualifier rejects throws InvalidValueException and is not stored.
 		/// </summary>
 		public virtual double Value
 		{
@@ -50,7 +50,7 @@ namespace Agilent.BELDEREX.DataModels
 			{
 				if (!this.qualifier.IsValid(value))
 				{
-					throw new ArgumentOutOfRangeException("value", value, null);
+					throw new InvalidValueException();
 				}
 				this.value = value;
 			}

@@ -189,6 +189,25 @@ namespace GuiModels.Tests {
       }
     }
 
+    class AtMostTen : IValidityQualifier {
+      public bool IsValid( double value ) { return value <= 10; }
+    }
+
+    // The step past the range beeps (kernel32 Beep, stubs/WinApi under Mono) and shows no error.
+    [Fact]
+    public void WheelStepPastTheRangeLeavesTheValueAndShowsNoError() {
+      var model = new Model { Value = new QualifiedDouble( 10, 16, 1, new AtMostTen() ) };
+      var field = new TextBoxNumericField();
+      var messenger = new RecordingMessenger();
+      using ( var form = Host( field, model, new Itemizer(), messenger ) ) {
+        Ui.Tap( field, new Point( 20, 8 ) );
+        Ui.Wheel( field, new Point( 20, 8 ), 1 );
+        Ui.Pump( 400 );
+        Assert.Equal( 10, model.Value.Value );
+        Assert.Empty( messenger.Shown );
+      }
+    }
+
     [Fact]
     public void FieldFormatsWithoutParentOrHandle() {
       var model = new Model();
