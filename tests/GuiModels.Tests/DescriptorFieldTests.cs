@@ -40,14 +40,14 @@ namespace GuiModels.Tests {
       host.Location = new Point( 10, 10 );
       var candidates = Set( "Alpha", "Beta" );
       IDescriptor value = candidates[0], set = null;
-      field.Coordinator.Messenger = new StringFieldTests.RecordingMessenger();
+      field.Coordinator.Messenger = new RecordingMessenger();
       field.Coordinator.Proxy = new DescriptorProxy( d => set = value = d, () => value, null, null, () => candidates );
       var other = new TextBox { Bounds = new Rectangle( 10, 150, 80, 20 ) };
       using ( var form = Ui.Show( other, host ) ) {
         var reactive = field.Parent as FocusReactiveControl;
         Click( reactive ?? (Control)field );   // a focus-reactive field shows a label until clicked
         Assert.True( field.Focused );
-        StringFieldTests.Keyboard.Type( "Beta" );
+        Ui.Type( "Beta" );
         Click( other );
         Assert.Same( candidates[1], set );
         Assert.Equal( "Beta", reactive != null ? reactive.UnfocusedLabel.Text : field.Text );
@@ -57,14 +57,14 @@ namespace GuiModels.Tests {
     [Fact]
     public void UnknownNameWithoutScriptSetterIsReportedAndKeepsFocus() {
       var field = new ComboBoxDescriptorField { Location = new Point( 10, 10 ) };
-      var messenger = new StringFieldTests.RecordingMessenger();
+      var messenger = new RecordingMessenger();
       int sets = 0;
       field.Coordinator.Messenger = messenger;
       field.Coordinator.Proxy = new DescriptorProxy( d => sets++, null, null, null, () => Set( "Alpha", "Beta" ) );
       var other = new TextBox { Bounds = new Rectangle( 10, 150, 80, 20 ) };
       using ( var form = Ui.Show( other, field ) ) {
         Click( field );
-        StringFieldTests.Keyboard.Type( "Gamma" );
+        Ui.Type( "Gamma" );
         Click( other );
         Assert.True( field.Focused );
         Assert.Equal( 0, sets );
@@ -79,12 +79,12 @@ namespace GuiModels.Tests {
       var candidates = Set( "A", "B", "C" );
       IDescriptorSet values = Set();
       var sets = new List<IDescriptor[]>();
-      field.Coordinator.Messenger = new StringFieldTests.RecordingMessenger();
+      field.Coordinator.Messenger = new RecordingMessenger();
       field.Coordinator.Proxy = new DescriptorSetProxy( v => { values = v; sets.Add( v.ToArray() ); }, () => values, () => candidates );
       var other = new TextBox { Bounds = new Rectangle( 10, 150, 80, 20 ) };
       using ( var form = Ui.Show( other, field ) ) {
         Click( field );
-        StringFieldTests.Keyboard.Type( "A, C" );
+        Ui.Type( "A, C" );
         Click( other );
         Assert.Equal( new[] { "A", "C" }, sets.Single().Select( d => d.Name ) );
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.BELDEREX.GuiModels;
@@ -14,40 +12,40 @@ namespace GuiModels.Tests {
   public class FrontPanelTests {
     [Fact]
     public void RotaryKnobReportsTurnsAndPushUntilDisposed() {
-      using ( var form = Shown() ) {
+      using ( var form = Ui.Show() ) {
         var knob = new RotaryKnob( form );
         var seen = new List<string>();
         knob.OnSteppedRight += ( s, e ) => { lock ( seen ) seen.Add( "R" + e.Step ); };
         knob.OnSteppedLeft += ( s, e ) => { lock ( seen ) seen.Add( "L" + e.Step ); };
         knob.OnClicked += ( s, e ) => { lock ( seen ) seen.Add( "C" ); };
         FrontPanel.TurnKnob( 3 );
-        Assert.True( Pump( () => Count( seen ) == 1 ) );
-        Pump( () => false, 300 ); // lets the knob's dispatch finish before turning back
+        Assert.True( Ui.PumpUntil( () => Count( seen ) == 1 ) );
+        Ui.Pump( 300 ); // lets the knob's dispatch finish before turning back
         FrontPanel.TurnKnob( -2 );
         FrontPanel.PressKey( 1 );
-        Assert.True( Pump( () => Count( seen ) == 3 ) );
+        Assert.True( Ui.PumpUntil( () => Count( seen ) == 3 ) );
         knob.Dispose();
         FrontPanel.TurnKnob( 1 );
         FrontPanel.PressKey( 1 );
-        Pump( () => false, 300 );
+        Ui.Pump( 300 );
         Assert.Equal( new[] { "C", "L2", "R3" }, seen.OrderBy( x => x ) );
       }
     }
 
     [Fact]
     public void StopKeyRaisesPressed() {
-      using ( var form = Shown() )
+      using ( var form = Ui.Show() )
       using ( var stop = new StopButton( form ) ) {
         int pressed = 0;
         stop.Pressed += ( s, e ) => Interlocked.Increment( ref pressed );
         FrontPanel.PressKey( 10 );
-        Assert.True( Pump( () => pressed == 1 ) );
+        Assert.True( Ui.PumpUntil( () => pressed == 1 ) );
       }
     }
 
     [Fact]
     public void IndicatorDrivesMeasurementLedAndReportsHighVoltage() {
-      using ( var form = Shown() )
+      using ( var form = Ui.Show() )
       using ( var observer = new Indicator( form ) ) {
         var indicator = new Indicator( form );
         int asserted = 0, cleared = 0;
@@ -58,7 +56,7 @@ namespace GuiModels.Tests {
         FrontPanel.SendDirectEvent( 4, 5, 1 );
         FrontPanel.SendDirectEvent( 4, 6, 1 ); // another LED's number: ignored
         FrontPanel.SendDirectEvent( 4, 5, 2 );
-        Assert.True( Pump( () => cleared == 1 ) );
+        Assert.True( Ui.PumpUntil( () => cleared == 1 ) );
         Assert.Equal( 1, asserted );
         indicator.Dispose();
         Assert.False( observer.AssertingMeasurement );
@@ -67,7 +65,7 @@ namespace GuiModels.Tests {
 
     [Fact]
     public void TouchPanelKeyFlipsLedAndSignalsNamedEvent() {
-      using ( var form = Shown() )
+      using ( var form = Ui.Show() )
       using ( var touch = new TouchPanel( form ) )
       using ( var disabled = new EventWaitHandle( false, EventResetMode.ManualReset, @"Global\StaTouchPanelDisabled" ) )
       using ( var enabled = new EventWaitHandle( false, EventResetMode.ManualReset, @"Global\StaTouchPanelEnabled" ) ) {
@@ -75,17 +73,17 @@ namespace GuiModels.Tests {
         Assert.True( enabled.WaitOne( 0 ) );
         enabled.Reset();
         FrontPanel.SendDirectEvent( (uint)HardKeys.CTRL_FN4, 2, (uint)Key.EventCheck.BUTTON_DOWN_UP );
-        Assert.True( Pump( () => disabled.WaitOne( 0 ) ) );
+        Assert.True( Ui.PumpUntil( () => disabled.WaitOne( 0 ) ) );
         Assert.True( touch.AssertingOff );
         FrontPanel.SendDirectEvent( (uint)HardKeys.CTRL_FN4, 2, (uint)Key.EventCheck.BUTTON_DOWN_UP );
-        Assert.True( Pump( () => enabled.WaitOne( 0 ) ) );
+        Assert.True( Ui.PumpUntil( () => enabled.WaitOne( 0 ) ) );
         Assert.False( touch.AssertingOff );
       }
     }
 
     [Fact]
     public void SoftKeyPanelPagesWithMoreAndSelectsByKeyOrClick() {
-      using ( var form = Shown() ) {
+      using ( var form = Ui.Show() ) {
         var panel = new SoftKeyPanel();
         var other = new SoftKeyPanel { Left = 100 };
         form.Controls.AddRange( new Control[] { panel, other } );
@@ -98,36 +96,19 @@ namespace GuiModels.Tests {
         Assert.Equal( "MORE\n1 / 3", more.Text );
         foreach ( var page in new[] { "6 2", "12 3", "0 1" } ) {
           FrontPanel.PressKey( 3 );
-          Assert.True( Pump( () => top.Text == "item" + page.Split()[0] ) );
+          Assert.True( Ui.PumpUntil( () => top.Text == "item" + page.Split()[0] ) );
           Assert.Equal( "MORE\n" + page.Split()[1] + " / 3", more.Text );
         }
         FrontPanel.PressKey( 8 );
-        Assert.True( Pump( () => picked != null ) );
+        Assert.True( Ui.PumpUntil( () => picked != null ) );
         Assert.Equal( new object[] { "item1" }, picked );
-        typeof( Control ).GetMethod( "OnClick", BindingFlags.NonPublic | BindingFlags.Instance )
-          .Invoke( Find( panel, "label4th" ), new object[] { EventArgs.Empty } );
+        Ui.Tap( Find( panel, "label4th" ), new System.Drawing.Point( 5, 5 ) );
         Assert.Equal( new object[] { "item3" }, picked );
       }
-    }
-
-    static Form Shown() {
-      var form = new Form();
-      form.Show();
-      Application.DoEvents();
-      return form;
     }
 
     static Label Find( Control parent, string name ) => (Label)parent.Controls.Find( name, true )[0];
 
     static int Count( List<string> seen ) { lock ( seen ) return seen.Count; }
-
-    static bool Pump( Func<bool> done, int ms = 5000 ) {
-      var clock = Stopwatch.StartNew();
-      while ( !done() && clock.ElapsedMilliseconds < ms ) {
-        Application.DoEvents();
-        Thread.Sleep( 5 );
-      }
-      return done();
-    }
   }
 }

@@ -8,12 +8,6 @@ using Xunit;
 namespace GuiModels.Tests {
   // The keys go through user32 SendInput, under Mono the stand-in in stubs/WinApi: real X key events.
   public class ModifierKeyTests {
-    static void Tap( Control control, Point at ) {
-      Ui.Mouse( control, at, true );
-      Ui.Mouse( control, at, false );
-      Ui.Pump( 50 );
-    }
-
     [Theory]
     [InlineData( false, Keys.ShiftKey )]
     [InlineData( true, Keys.ControlKey )]
@@ -26,7 +20,7 @@ namespace GuiModels.Tests {
       box.KeyDown += ( s, e ) => down.Add( e.KeyCode );
       box.KeyUp += ( s, e ) => up.Add( e.KeyCode );
       using ( var form = Ui.Show( box, key ) ) {
-        Tap( box, new Point( 5, 5 ) ); // focus follows the pointer on Xvfb, which has no window manager
+        Ui.Tap( box, new Point( 5, 5 ) ); // focus follows the pointer on Xvfb, which has no window manager
         try {
           key.Down();
           Ui.Pump( 100 );
@@ -54,11 +48,11 @@ namespace GuiModels.Tests {
       using ( var form = Ui.Show( list, ctrl ) )
       using ( new ListViewOperationCoordinator( list, new ModifierKey[] { ctrl }, new NonSelectableButton[0] ) ) {
         try {
-          Tap( list, OnLabel( list.Items[0] ) );
+          Ui.Tap( list, OnLabel( list.Items[0] ) );
           Assert.True( ctrl.Visible );
-          Tap( ctrl, new Point( 30, 15 ) );
+          Ui.Tap( ctrl, new Point( 30, 15 ) );
           Assert.True( ctrl.Pressed );
-          Tap( list, OnLabel( list.Items[2] ) );
+          Ui.Tap( list, OnLabel( list.Items[2] ) );
           Assert.Equal( new[] { 0, 2 }, list.SelectedIndices.Cast<int>() );
         } finally {
           ctrl.Up();

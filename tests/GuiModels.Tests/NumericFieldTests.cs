@@ -56,11 +56,6 @@ namespace GuiModels.Tests {
       for ( int i = 0; i < 10 && !form.Controls["other"].Focused; i++ ) Ui.Pump( 50 );
     }
 
-    static bool PumpUntil( Func<bool> done ) {
-      for ( int i = 0; i < 100 && !done(); i++ ) Ui.Pump( 20 );
-      return done();
-    }
-
     [Fact]
     public void FieldShowsTheUnitHidesItWhileFocusedAndCommitsPrefixedInput() {
       var model = new Model();
@@ -163,12 +158,12 @@ namespace GuiModels.Tests {
       using ( var form = Host( field, model, new Itemizer(), new RecordingMessenger() ) ) {
         Ui.Tap( field, new Point( 20, 8 ) );
         FrontPanel.TurnKnob( 1 );
-        Assert.True( PumpUntil( () => field.Text == "1.24 k" ) );
+        Assert.True( Ui.PumpUntil( () => field.Text == "1.24 k" ) );
         Assert.Equal( 1240, model.Value.Value );
         field.SelectAll();
         Ui.Type( "2" );
         FrontPanel.TurnKnob( 1 );
-        Assert.True( PumpUntil( () => model.Value.Value == 5 ) );
+        Assert.True( Ui.PumpUntil( () => model.Value.Value == 5 ) );
         Assert.Equal( "5", field.Text );
       }
     }
@@ -182,7 +177,7 @@ namespace GuiModels.Tests {
         Ui.Tap( field, new Point( 20, 8 ) );
         int sets = model.Sets;
         Ui.Wheel( field, new Point( 20, 8 ), 3 );
-        Assert.True( PumpUntil( () => model.Sets > sets ) );
+        Assert.True( Ui.PumpUntil( () => model.Sets > sets ) );
         Ui.Pump( 400 );
         Assert.Equal( sets + 1, model.Sets );
         Assert.Equal( 1260, model.Value.Value );

@@ -1,22 +1,14 @@
 using System;
 using System.Drawing;
 using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 using Agilent.BELDEREX.GuiModels;
 using Xunit;
 
 namespace GuiModels.Tests {
-  // The mouse is real X input: XTest makes the X server (Xvfb) send the pointer and button
+  // The mouse is real X input (Ui): XTest makes the X server (Xvfb) send the pointer and button
   // events that Mono's X11 driver reads, as it would from a user's mouse.
   public class SliderTests : IDisposable {
-    [DllImport( "libX11.so.6" )] static extern IntPtr XOpenDisplay( IntPtr name );
-    [DllImport( "libX11.so.6" )] static extern int XSync( IntPtr display, bool discard );
-    [DllImport( "libXtst.so.6" )] static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
-    [DllImport( "libXtst.so.6" )] static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
-    static readonly IntPtr display = XOpenDisplay( IntPtr.Zero );
-
     // Width 200, Maximum 4: tick n at x = 10 + 45n, y = 20; the knob is 16x8 around (10 + 45 * Value, 10).
     readonly Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point( 40, 40 ), ClientSize = new Size( 300, 100 ) };
     readonly Slider slider = new Slider { Bounds = new Rectangle( 10, 10, 200, 30 ), Maximum = 4 };
@@ -36,20 +28,18 @@ namespace GuiModels.Tests {
       form.Dispose();
     }
 
+    Point at;
+
     static void Pump() {
-      XSync( display, false );
-      for( int i = 0; i < 20; i++ ) { Application.DoEvents(); Thread.Sleep( 5 ); }
+      Ui.Pump( 100 );
     }
 
     void MoveTo( int x, int y ) {
-      Point p = slider.PointToScreen( new Point( x, y ) );
-      XTestFakeMotionEvent( display, -1, p.X, p.Y, UIntPtr.Zero );
-      Pump();
+      Ui.Move( slider, at = new Point( x, y ) );
     }
 
     void Button( bool press ) {
-      XTestFakeButtonEvent( display, 1, pressed = press, UIntPtr.Zero );
-      Pump();
+      Ui.Mouse( slider, at, pressed = press );
     }
 
     // What the surface draws: the knob is filled light while KnobDragged.

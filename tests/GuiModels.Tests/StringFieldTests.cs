@@ -11,41 +11,6 @@ using Xunit;
 
 namespace GuiModels.Tests {
   public class StringFieldTests {
-    // Real key presses through XTest, to the window that has the X input focus.
-    internal static class Keyboard {
-      [DllImport( "libX11.so.6" )] static extern IntPtr XOpenDisplay( IntPtr name );
-      [DllImport( "libX11.so.6" )] static extern byte XKeysymToKeycode( IntPtr display, ulong keysym );
-      [DllImport( "libX11.so.6" )] static extern int XFlush( IntPtr display );
-      [DllImport( "libXtst.so.6" )] static extern int XTestFakeKeyEvent( IntPtr display, uint keycode, bool press, ulong delay );
-      static readonly IntPtr display = XOpenDisplay( IntPtr.Zero );
-
-      static void Press( ulong keysym, bool shift ) {
-        uint shiftKey = XKeysymToKeycode( display, 0xffe1 ), key = XKeysymToKeycode( display, keysym );
-        if ( shift ) XTestFakeKeyEvent( display, shiftKey, true, 0 );
-        XTestFakeKeyEvent( display, key, true, 0 );
-        XTestFakeKeyEvent( display, key, false, 0 );
-        if ( shift ) XTestFakeKeyEvent( display, shiftKey, false, 0 );
-        XFlush( display );
-        Ui.Pump( 30 );
-      }
-
-      public static void Type( string text ) {
-        foreach ( char c in text ) Press( char.ToLowerInvariant( c ), char.IsUpper( c ) );
-      }
-    }
-
-    // Records what the coordinators ask it to show.
-    internal class RecordingMessenger : IMessenger {
-      public readonly List<object> Shown = new List<object>();
-      public void Notify( string message ) { Shown.Add( message ); }
-      public void Notify( string message, string caption ) { Shown.Add( message ); }
-      public void Notify( Exception exception ) { Shown.Add( exception ); }
-      public void Notify( SystemException exception ) { Shown.Add( exception ); }
-      public void Notify( ApplicationException exception ) { Shown.Add( exception ); }
-      public void Notify( NlsMessage message ) { Shown.Add( message ); }
-      public void Notify( NlsException exception ) { Shown.Add( exception ); }
-    }
-
     [Fact]
     public void ComboBoxStringFieldTakesCandidatesAndSendsPickOrTypedText() {
       string value = "one";
@@ -64,13 +29,13 @@ namespace GuiModels.Tests {
         Click( field );
         Assert.Equal( candidates, panel.Items );
         FrontPanel.PressKey( 8 );   // the second soft key from the top
-        Assert.True( Pump( () => set.Count == 1 ) );
+        Assert.True( Ui.PumpUntil( () => set.Count == 1 ) );
         Assert.Equal( "two", field.Text );
         candidates = new[] { "four", "five" };
         ( (IStringProxyManip)proxy ).AssertCandidatesChange();
         Assert.Equal( candidates, field.Items );
         Assert.Equal( candidates, panel.Items );
-        Keyboard.Type( "Six" );
+        Ui.Type( "Six" );
         Click( other );   // Mono's combo box keeps Tab, so the user leaves by mouse
         Assert.Equal( new[] { "two", "Six" }, set );
       }
@@ -89,7 +54,7 @@ namespace GuiModels.Tests {
         Assert.Equal( "idle", reactive.UnfocusedLabel.Text );
         value = "running";
         var change = Task.Run( () => ( (IStringReadProxyManip)proxy ).AssertValueChange() );   // from a worker thread
-        Assert.True( Pump( () => change.IsCompleted ) );
+        Assert.True( Ui.PumpUntil( () => change.IsCompleted ) );
         Assert.Equal( "running", label.Text );
         Assert.Equal( "running", label.Controls[0].Text );
         Assert.Equal( "running", reactive.UnfocusedLabel.Text );
@@ -97,14 +62,8 @@ namespace GuiModels.Tests {
     }
 
     internal static void Click( Control control ) {
-      Ui.Mouse( control, new Point( 5, 5 ), true );
-      Ui.Mouse( control, new Point( 5, 5 ), false );
+      Ui.Tap( control, new Point( 5, 5 ) );
       Ui.Pump( 100 );
-    }
-
-    static bool Pump( Func<bool> done ) {
-      for ( int i = 0; i < 200 && !done(); i++ ) Ui.Pump( 10 );
-      return done();
     }
   }
 }

@@ -30,6 +30,12 @@ namespace GuiModels.Tests {
       do { Application.DoEvents(); System.Threading.Thread.Sleep( 5 ); } while ( watch.ElapsedMilliseconds < ms );
     }
 
+    // Lets messages run until done holds, for 5 s at most; returns done.
+    public static bool PumpUntil( Func<bool> done ) {
+      for ( int i = 0; i < 250 && !done(); i++ ) Pump( 20 );
+      return done();
+    }
+
     // Clicks at a screen point from any thread, on a display connection of its own.
     public static void Click( Point p ) {
       var own = XOpenDisplay( IntPtr.Zero );
@@ -39,11 +45,18 @@ namespace GuiModels.Tests {
       XCloseDisplay( own );
     }
 
-    // Moves the pointer onto the point of the control, then presses or releases the left button.
-    public static void Mouse( Control control, Point at, bool press ) {
+    // Moves the pointer onto the point of the control.
+    public static void Move( Control control, Point at ) {
       if ( display == IntPtr.Zero ) display = XOpenDisplay( IntPtr.Zero );
       var p = control.PointToScreen( at );
       XTestFakeMotionEvent( display, -1, p.X, p.Y, 0 );
+      XFlush( display );
+      Pump( 50 );
+    }
+
+    // Moves the pointer onto the point of the control, then presses or releases the left button.
+    public static void Mouse( Control control, Point at, bool press ) {
+      Move( control, at );
       XTestFakeButtonEvent( display, 1, press, 0 );
       XFlush( display );
       Pump( 50 );
