@@ -19,7 +19,6 @@ namespace Agilent.BELDEREX.GuiModels {
       Control ctrl = form.ActiveControl;
       // Stops without validating anything when the chain ends at null or at a plain control.
       while(ctrl is IContainerControl){
-	ctrl = ((IContainerControl)ctrl).ActiveControl;
 	if(ctrl is TextBoxNumericField){
 	  ((TextBoxNumericField)ctrl).Coordinator.ValidateField();
 	  break;
@@ -40,6 +39,7 @@ namespace Agilent.BELDEREX.GuiModels {
 	  ((ComboBoxDescriptorField)ctrl).Coordinator.ValidateField();
 	  break;
 	}
+	ctrl = ((IContainerControl)ctrl).ActiveControl;
       }
     }
   } // End of ActiveControlValidater.

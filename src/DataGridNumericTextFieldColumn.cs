@@ -147,7 +147,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private bool IsCurrent(int rowNum)
 		{
-			DataGrid dataGrid = DataGridTableStyle.DataGrid;
+			System.Windows.Forms.DataGrid dataGrid = DataGridTableStyle.DataGrid;
 			DataGridCell current = dataGrid.CurrentCell;
 
 			// A cell is current only when the grid's current column is this column's index in the

@@ -314,7 +314,7 @@ namespace Agilent.BELDEREX.GuiModels
 				else
 				{
 					// 小さく
-					textBox.Width=this.Width-keypadBase.Width+2;
+					textBox.Width=this.Width-keypadBase.Width+2-textBox.Left;
 				}
 
 				// UI調整

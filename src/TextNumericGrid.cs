@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 
 using Agilent.BELDEREX.Nls;
-using Agilent.BELDEREX.UI;
 using Agilent.BELDEREX.ManualModels;
 
  namespace Agilent.BELDEREX.GuiModels
@@ -277,7 +276,7 @@ using Agilent.BELDEREX.ManualModels;
 
         private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Panel gridPanel;
-		private Agilent.BELDEREX.UI.DataGrid dataGrid;
+		private Agilent.BELDEREX.GuiModels.DataGrid dataGrid;
 		private System.Windows.Forms.Panel controlPanel;
 		private System.Windows.Forms.Button button_Cancel;
 		private System.Windows.Forms.Button button_Ok;
@@ -2608,7 +2607,7 @@ using Agilent.BELDEREX.ManualModels;
 			this.button_Cancel = new System.Windows.Forms.Button();
 			this.button_Ok = new System.Windows.Forms.Button();
 			this.gridPanel = new System.Windows.Forms.Panel();
-			this.dataGrid = new Agilent.BELDEREX.UI.DataGrid();
+			this.dataGrid = new Agilent.BELDEREX.GuiModels.DataGrid();
 			this.contextMenu = new System.Windows.Forms.ContextMenu();
 			this.contextMenuCopy = new System.Windows.Forms.MenuItem();
 			this.contextMenuPaste = new System.Windows.Forms.MenuItem();
