@@ -92,6 +92,8 @@ namespace Agilent.BELDEREX.GuiModels
 			this.textBox.Leave += new EventHandler(textBox_Leave);
 			this.textBox.Tag = "IsEditable";
 			this.testCount = new IntegralQualifiedDouble();
+			// Starts at the least count, so the numeric box's cached value is never the 0 it must not keep.
+			this.testCount.Value = 1;
 			this.numTextBox = new TextBoxNumericField();
 			this.numTextBox.SetFont(new System.Drawing.Font("Tahoma", 12));
 			this.numTextBox.Coordinator.Proxy = new NumericProxy(new NumericProxy.SetValueMethod(SetTestCount), new NumericProxy.GetValueMethod(GetTestCount),
@@ -242,6 +244,8 @@ namespace Agilent.BELDEREX.GuiModels
 			{
 				if(args.CancelEdit)
 				{
+					// The proxy has already written the new text into the cell; put the old one back.
+					this.listView.Items[this.raw].SubItems[this.column].Text = this.editText;
 					this.textBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
 					e.Cancel = true;
 				}
