@@ -14,12 +14,28 @@ namespace GuiModels.Tests {
       list = new ScrollNoticeListView { View = View.Details, Bounds = new Rectangle( 10, 10, 360, 120 ) };
       foreach ( var name in new[] { "Name", "A", "B", "C", "Count" } ) list.Columns.Add( name, 60 );
       for ( int i = 0; i < 30; i++ ) list.Items.Add( new ListViewItem( new[] { "item " + i, "a" + i, "b", "c", "2" } ) );
-      var form = Ui.Show( list, new TextBox { Bounds = new Rectangle( 10, 200, 80, 20 ), Name = "other" } );
+      var form = ShowWithOther( list );
       editor = new ListViewEditCoordinator( form, list );
       return form;
     }
 
-    static T Box<T>( Form form ) where T : Control { return form.Controls.OfType<T>().Single(); }
+    static Form ShowWithOther( params Control[] controls ) {
+      return Ui.Show( controls.Concat( new[] { new TextBox { Bounds = new Rectangle( 10, 200, 80, 20 ), Name = "other" } } ).ToArray() );
+    }
+
+    // Clicks the other control and waits for the focus to get there.
+    static void Leave( Form form ) {
+      Ui.Tap( form.Controls["other"], new Point( 5, 5 ) );
+      Assert.True( Ui.PumpUntil( () => form.Controls["other"].Focused ) );
+    }
+
+    // The shown edit box, with the pointer moved onto it so typed keys reach it.
+    static T Box<T>( Form form ) where T : Control {
+      var box = form.Controls.OfType<T>().Single();
+      Assert.True( box.Visible && box.Focused );
+      Ui.Move( box, new Point( 10, 5 ) );
+      return box;
+    }
 
     [Fact]
     public void BeginEditShowsABoxOverTheCellAndEnterCommitsItsText() {
@@ -30,17 +46,14 @@ namespace GuiModels.Tests {
         editor.AfterEdit += ( s, e ) => edits.Add( e.Item + ":" + e.Label );
         editor.BeginEdit( 1, 1 );
         var box = Box<TextBoxStringField>( form );
-        Assert.True( box.Visible && box.Focused );
         var cell = list.Items[1].SubItems[1].Bounds;
         Assert.Equal( list.Location + new Size( cell.X, cell.Y ), box.Location );
         Assert.Equal( "a1", box.Text );
-        Ui.Move( box, new Point( 10, 5 ) );
         Ui.Type( "new" );
         Ui.Key( Keys.Return );
-        Ui.Pump( 100 );
+        Assert.True( Ui.PumpUntil( () => !box.Visible ) );
         Assert.Equal( "new", list.Items[1].SubItems[1].Text );
         Assert.Equal( new[] { "1:new" }, edits );
-        Assert.False( box.Visible );
       }
     }
 
@@ -54,12 +67,10 @@ namespace GuiModels.Tests {
         if ( cancel ) editor.AfterEdit += ( s, e ) => e.CancelEdit = true;
         editor.BeginEdit( 1, 1 );
         var box = Box<TextBoxStringField>( form );
-        Ui.Move( box, new Point( 10, 5 ) );
         Ui.Type( "new" );
         Ui.Key( cancel ? Keys.Return : Keys.Escape );
-        Ui.Pump( 100 );
+        Assert.True( Ui.PumpUntil( () => box.Text == "a1" ) );
         Assert.Equal( "a1", list.Items[1].SubItems[1].Text );
-        Assert.Equal( "a1", box.Text );
         Assert.Equal( cancel, box.Visible && box.Focused );   // a cancelled edit keeps the box
       }
     }
@@ -71,35 +82,32 @@ namespace GuiModels.Tests {
       using ( var form = Show( out list, out editor ) ) {
         editor.BeginEdit( 1, 1 );
         var box = Box<TextBoxStringField>( form );
-        Ui.Move( box, new Point( 10, 5 ) );
         Ui.Type( "new" );
+        Assert.True( Ui.PumpUntil( () => box.Text == "new" ) );
         var downArrow = new Point( list.ClientSize.Width - 5, list.ClientSize.Height - 5 );
         Ui.Mouse( list, downArrow, true );
         Ui.Mouse( list, downArrow, false );
+        Assert.True( Ui.PumpUntil( () => !box.Visible ) );
         Assert.NotEqual( 0, list.TopItem.Index );
-        Assert.False( box.Visible );
         Assert.Equal( "a1", list.Items[1].SubItems[1].Text );
       }
     }
 
     [Theory]
-    [InlineData( "x-5.", "5" )]
-    [InlineData( "0", "1" )]
-    public void CountBoxTakesDigitsOnlyAndKeepsTheCountAtOneOrMore( string typed, string count ) {
+    [InlineData( "x-5.", "5", "5" )]
+    [InlineData( "0", "0", "1" )]
+    public void CountBoxTakesDigitsOnlyAndKeepsTheCountAtOneOrMore( string typed, string digits, string count ) {
       ScrollNoticeListView list;
       ListViewEditCoordinator editor;
       using ( var form = Show( out list, out editor ) ) {
         editor.BeginCountEdit( 2, 4 );
         var box = Box<TextBoxNumericField>( form );
-        Assert.True( box.Visible && box.Focused );
         Assert.Equal( "2", box.Text );
-        Ui.Move( box, new Point( 10, 5 ) );
         Ui.Type( typed );
-        Assert.Equal( new string( typed.Where( char.IsDigit ).ToArray() ), box.Text );
+        Assert.True( Ui.PumpUntil( () => box.Text == digits ) );
         Ui.Key( Keys.Return );
-        Ui.Pump( 100 );
+        Assert.True( Ui.PumpUntil( () => !box.Visible ) );
         Assert.Equal( count, list.Items[2].SubItems[4].Text );
-        Assert.False( box.Visible );
       }
     }
 
@@ -111,16 +119,12 @@ namespace GuiModels.Tests {
         var requests = new List<string>();
         editor.EditMenuChangeRequest += ( states, menu ) => requests.Add( menu.GetType().Name + " " + string.Join( "", states ) );
         editor.BeginEdit( 0, 1 );
-        Ui.Tap( form.Controls["other"], new Point( 5, 5 ) );
+        Leave( form );
         editor.BeginCountEdit( 0, 4 );
-        Ui.Tap( form.Controls["other"], new Point( 5, 5 ) );
+        Leave( form );
         Assert.Equal( new[] { "TextBoxStringField 11101001000", "TextBoxStringField 00000000000",
           "TextBoxNumericField 11101001000", "TextBoxNumericField 00000000000" }, requests );
       }
-    }
-
-    static Form ShowOnStrip( ToolStripItem item ) {
-      return Ui.Show( new TextBox { Bounds = new Rectangle( 10, 100, 80, 20 ), Name = "other" }, new ExtToolStrip { Items = { item } } );
     }
 
     [Theory]
@@ -131,12 +135,13 @@ namespace GuiModels.Tests {
       var field = new StripMenuTextBoxNumericField();
       field.CounterCoordinator.Proxy = new NumericProxy( v => value = v, () => value, null, null, null, () => "V" );
       field.CounterCoordinator.Messenger = new RecordingMessenger();
-      using ( var form = ShowOnStrip( field ) ) {
+      using ( var form = ShowWithOther( new ExtToolStrip { Items = { field } } ) ) {
         Ui.Tap( field.NumericControl, new Point( 20, 8 ) );
         field.NumericControl.SelectAll();
         Ui.Type( text );
+        Assert.True( Ui.PumpUntil( () => field.NumericControl.Text == text ) );
         Assert.Equal( numeric, field.ValueCheck() );
-        Ui.Tap( form.Controls["other"], new Point( 5, 5 ) );
+        Leave( form );
         Assert.Equal( numeric ? 0.01 : 1, value.Value, 12 );
       }
     }
@@ -146,12 +151,11 @@ namespace GuiModels.Tests {
       string value = "id";
       var field = new StripMenuTextBoxStringField();
       field.TargetIdCoordinator.Proxy = new StringProxy( t => value = t, () => value, null, null, null );
-      field.TargetIdCoordinator.Messenger = new RecordingMessenger();
-      using ( var form = ShowOnStrip( field ) ) {
+      using ( var form = ShowWithOther( new ExtToolStrip { Items = { field } } ) ) {
         Ui.Tap( field.Control, new Point( 20, 8 ) );
         ( (TextBoxStringField)field.Control ).SelectAll();
         Ui.Type( "abc" );
-        Ui.Tap( form.Controls["other"], new Point( 5, 5 ) );
+        Leave( form );
         Assert.Equal( "abc", value );
       }
     }
@@ -162,13 +166,14 @@ namespace GuiModels.Tests {
       var button = new StripMenuDrawButton { NormalBackground = normal, PressedBackground = pressed };
       int clicks = 0;
       button.Click += ( s, e ) => clicks++;
-      using ( var form = ShowOnStrip( button ) ) {
+      using ( var form = ShowWithOther( new ExtToolStrip { Items = { button } } ) ) {
         var at = button.Bounds.Location + new Size( 8, 8 );
         Ui.Mouse( button.Owner, at, true );
-        Assert.Same( pressed, button.Image );
-        Ui.Mouse( button.Owner, at, false );
+        bool shown = Ui.PumpUntil( () => button.Image == pressed );
+        Ui.Mouse( button.Owner, at, false );   // released before any assertion, so no later test finds the button down
+        Assert.True( shown );
+        Assert.True( Ui.PumpUntil( () => clicks == 1 ) );
         Assert.Same( normal, button.Image );
-        Assert.Equal( 1, clicks );
       }
     }
 
@@ -179,16 +184,17 @@ namespace GuiModels.Tests {
       for ( int i = 0; i < 3; i++ ) list.Items.Add( "item " + i );
       var key = new ShiftKey { Bounds = new Rectangle( 200, 10, 60, 30 ), Visible = false };
       var button = new NonSelectableButton { Bounds = new Rectangle( 200, 50, 60, 30 ), Visible = false };
-      var other = new TextBox { Bounds = new Rectangle( 10, 150, 80, 20 ) };
-      var onItem = new Point( 15, list.Items[0].Bounds.Y + 5 );
-      using ( var form = Ui.Show( list, key, button, other ) )
+      using ( var form = ShowWithOther( list, key, button ) )
       using ( new ListViewOperationCoordinator( list, new ModifierKey[] { key }, new[] { button } ) ) {
-        foreach ( bool focused in new[] { true, false, true } ) {
-          Ui.Tap( focused ? list : (Control)other, focused ? onItem : new Point( 5, 5 ) );
-          Assert.Equal( focused, list.Focused && list.SelectedItems.Count == 1 );
-          Assert.Equal( focused, key.Visible );
-          Assert.Equal( focused, button.Visible );
-        }
+        list.Focus();
+        Ui.Pump( 50 );
+        Assert.False( key.Visible || button.Visible );   // focus without a selection
+        Ui.Tap( list, new Point( 15, list.Items[0].Bounds.Y + 5 ) );
+        Assert.True( Ui.PumpUntil( () => key.Visible && button.Visible ) );
+        Leave( form );
+        Assert.False( key.Visible || button.Visible );
+        list.Focus();   // back, with the selection kept
+        Assert.True( Ui.PumpUntil( () => key.Visible && button.Visible ) );
       }
     }
   }
