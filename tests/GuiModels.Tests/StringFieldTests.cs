@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ using Agilent.BELDEREX.GuiModels;
 using Agilent.BELDEREX.Nls;
 using KeyControl;
 using Xunit;
+using Pad = Agilent.BELDEREX.GuiModels.NumericKeyPad;
 
 namespace GuiModels.Tests {
   public class StringFieldTests {
@@ -58,6 +60,159 @@ namespace GuiModels.Tests {
         Assert.Equal( "running", label.Text );
         Assert.Equal( "running", label.Controls[0].Text );
         Assert.Equal( "running", reactive.UnfocusedLabel.Text );
+      }
+    }
+
+    // The host's string: the setter keeps it in upper case, so a reload shows, or throws Error.
+    class Model {
+      public string Value = "one";
+      public string[] Candidates = { };
+      public Exception Error;
+      public readonly List<string> Sets = new List<string>();
+      public StringProxy Proxy() {
+        return new StringProxy( t => { Sets.Add( t ); if ( Error != null ) throw Error; Value = t.ToUpper(); }, () => Value, null, null, () => Candidates );
+      }
+    }
+
+    // Shows the controls after another text box ("other", focused first) to leave by; joins the coordinator to the model.
+    static Form Host( IStringTextFieldCoordinator coordinator, Model model, IMessenger messenger, IItemizer items, params Control[] shown ) {
+      coordinator.Proxy = model.Proxy();
+      coordinator.Messenger = messenger ?? new RecordingMessenger();
+      coordinator.Itemizer = items;   // null keeps the field's own
+      shown[0].Location = new Point( 10, 10 );
+      return Ui.Show( new[] { new TextBox { Bounds = new Rectangle( 10, 150, 80, 20 ), Name = "other" } }.Concat( shown ).ToArray() );
+    }
+
+    static void Edit( Control field, string text ) {
+      Click( field );
+      ( (TextBoxField)field ).SelectAll();
+      Ui.Type( text );
+    }
+
+    [Theory]
+    [InlineData( true )]
+    [InlineData( false )]
+    public void TextBoxFieldCommitsOnLeavingOrValidateFieldAndReloadsFromTheProxy( bool leave ) {
+      var model = new Model();
+      var field = new TextBoxStringField();
+      int changed = 0;
+      field.Coordinator.ValueChanged += ( s, e ) => changed++;
+      using ( var form = Host( field.Coordinator, model, null, null, field ) ) {
+        Assert.Equal( "one", field.Text );
+        Edit( field, "two" );
+        if ( leave ) Click( form.Controls["other"] ); else field.Coordinator.ValidateField();
+        Assert.Equal( new[] { "two" }, model.Sets );
+        Assert.Equal( "TWO", field.Text );
+        Assert.Equal( 1, changed );
+        field.Coordinator.ValidateField();   // the text is the one loaded: nothing to send
+        Assert.Single( model.Sets );
+      }
+    }
+
+    [Theory]
+    [InlineData( typeof( NlsException ) )]
+    [InlineData( typeof( ArgumentException ) )]
+    public void RejectedTextKeepsTheFocusReportsTheErrorAndEscBringsBackTheValue( Type error ) {
+      var model = new Model { Error = (Exception)Activator.CreateInstance( error ) };
+      var messenger = new RecordingMessenger();
+      var field = new TextBoxStringField();
+      using ( var form = Host( field.Coordinator, model, messenger, null, field ) ) {
+        Edit( field, "bad" );
+        Click( form.Controls["other"] );
+        Assert.True( field.Focused );
+        Assert.NotEmpty( messenger.Shown );   // on the focus coming back; Mono may retry it
+        Assert.All( messenger.Shown, m => Assert.Same( model.Error, m ) );
+        Ui.Key( Keys.Escape );
+        Assert.Equal( "one", field.Text );
+      }
+    }
+
+    [Fact]
+    public void TextBoxFieldPutsTheCandidatesOnTheSoftKeysAndAppliesAPickedOne() {
+      var model = new Model { Candidates = new[] { "alpha", "beta" } };
+      var panel = new SoftKeyPanel { Left = 200 };
+      var field = new TextBoxStringField();
+      using ( var form = Host( field.Coordinator, model, null, panel, field, panel ) ) {
+        Click( field );
+        Assert.Equal( model.Candidates, panel.Items );
+        FrontPanel.PressKey( 8 );
+        Assert.True( Ui.PumpUntil( () => model.Sets.Count == 1 ) );
+        Assert.Equal( "beta", model.Sets[0] );
+        Assert.Equal( "BETA", field.Text );
+      }
+    }
+
+    [Theory]
+    [InlineData( false, "Cut,Copy,Paste,Clear,Select All" )]
+    [InlineData( true, "Copy,Select All" )]
+    public void WithoutCandidatesTheEditCommandsAreOfferedAndClearEmpties( bool readOnly, string offered ) {
+      var panel = new SoftKeyPanel { Left = 200 };
+      var field = new TextBoxStringField { ReadOnly = readOnly };
+      using ( var form = Host( field.Coordinator, new Model(), null, panel, field, panel ) ) {
+        Click( field );
+        Assert.Equal( offered, string.Join( ",", panel.Items ) );
+        if ( readOnly ) return;
+        FrontPanel.PressKey( 6 );   // the fourth key
+        Assert.True( Ui.PumpUntil( () => field.Text == "" ) );
+      }
+    }
+
+    [Fact]
+    public void KeypadButtonOpensTheKeypadAndItsEnterCommits() {
+      var model = new Model();
+      var field = new TextBoxStringFieldWithKeypad();
+      using ( var pad = new Pad() )
+      using ( var form = Host( field.Coordinator, model, null, null, field ) ) {
+        field.Coordinator.SetKeypad( pad );
+        Ui.WhenShown( pad, () => {
+          foreach ( var code in new[] { "1", "2", "{ENTER}" } ) {
+            var key = pad.Controls.OfType<Pad.ClickButton>().Single( k => k.KeyCode == code );
+            Ui.Click( key.PointToScreen( new Point( key.Width / 2, key.Height / 2 ) ) );
+          }
+        } );
+        Ui.Tap( field.Controls.Find( "keypadButton", true ).Single(), new Point( 8, 9 ) );
+        Assert.True( Ui.PumpUntil( () => model.Sets.Count == 1 ) );
+        Assert.Equal( "12", model.Sets[0] );
+        Assert.Equal( "12", field.Text );
+      }
+    }
+
+    [Theory]
+    [InlineData( typeof( FocusReactiveTextBoxStringField ) )]
+    [InlineData( typeof( FocusReactiveIconicTextBoxStringField ) )]
+    public void FocusReactiveFieldMirrorsTheValueAndEditsThroughItsTextBoxField( Type type ) {
+      var model = new Model();
+      var reactive = (FocusReactiveTextBoxStringField)Activator.CreateInstance( type );
+      var field = reactive.FocusedField;
+      using ( var form = Host( field.Coordinator, model, null, null, reactive ) ) {
+        Assert.Equal( "one", reactive.UnfocusedLabel.Text );
+        Assert.True( field.Right <= 0 );
+        Ui.Tap( reactive.UnfocusedLabel, new Point( 5, 5 ) );
+        Assert.True( field.Focused );
+        Assert.Equal( Point.Empty, field.Location );
+        Edit( field, "two" );
+        Click( form.Controls["other"] );
+        Assert.Equal( new[] { "two" }, model.Sets );
+        Assert.Equal( "TWO", reactive.UnfocusedLabel.Text );
+        Assert.True( field.Right <= 0 );
+      }
+    }
+
+    // The host's menu command (Save, Run...) validates the field being edited, which keeps the focus.
+    [Theory]
+    [InlineData( false )]
+    [InlineData( true )]
+    public void ActiveControlValidaterCommitsTheFieldBeingEdited( bool inUserControl ) {
+      var model = new Model();
+      var field = new TextBoxStringField();
+      var shown = inUserControl ? new UserControl { Size = new Size( 150, 30 ) } : (Control)field;
+      if ( inUserControl ) shown.Controls.Add( field );
+      using ( var form = Host( field.Coordinator, model, null, null, shown ) ) {
+        Edit( field, "two" );
+        Assert.Same( shown, form.ActiveControl );
+        ActiveControlValidater.Validate( form );
+        Assert.Equal( new[] { "two" }, model.Sets );
+        Assert.Equal( "TWO", field.Text );
       }
     }
 
