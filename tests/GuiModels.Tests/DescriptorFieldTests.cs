@@ -1,9 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.BELDEREX.DataModels;
 using Agilent.BELDEREX.GuiModels;
+using KeyControl;
 using Xunit;
 
 namespace GuiModels.Tests {
@@ -14,7 +17,7 @@ namespace GuiModels.Tests {
       return set;
     }
 
-    static void Click( Control control ) { StringFieldTests.Click( control ); }
+    static void Click( Control control, int x = 5, int y = 5 ) { StringFieldTests.Click( control, x, y ); }
 
     static Control Host( string kind, out ComboBoxDescriptorField field ) {
       switch ( kind ) {
@@ -47,6 +50,7 @@ namespace GuiModels.Tests {
         var reactive = field.Parent as FocusReactiveControl;
         Click( reactive ?? (Control)field );   // a focus-reactive field shows a label until clicked
         Assert.True( field.Focused );
+        field.Highlight();   // the click put the caret in "Alpha"
         Ui.Type( "Beta" );
         Click( other );
         Assert.Same( candidates[1], set );
@@ -108,6 +112,107 @@ namespace GuiModels.Tests {
         Assert.Equal( candidates.ToArray(), sets[1] );
         Assert.Equal( "A, B, C", field.Text );
         Assert.True( field.Focused );
+      }
+    }
+    [Fact]
+    public void TextFieldShowsTheScriptElseTheNameAndFollowsAssertValueChange() {
+      IDescriptor value = new Descriptor( "Alpha" );
+      string script = null;
+      var messenger = new RecordingMessenger();
+      var field = new TextBoxDescriptorField { Location = new Point( 10, 10 ) };
+      var proxy = new DescriptorProxy( null, () => value, null, () => script == "!" ? throw new InvalidOperationException() : script, null );
+      field.Coordinator.Messenger = messenger;
+      field.Coordinator.Proxy = proxy;
+      using ( var form = Ui.Show( field ) ) {
+        Assert.Equal( "Alpha", field.Text );
+        script = "$a";
+        ( (IDescriptorProxyManip)proxy ).AssertValueChange();
+        Assert.Equal( "$a", field.Text );
+        script = null;
+        value = new Descriptor( "Beta" );
+        ( (IDescriptorProxyManip)proxy ).AssertValueChange();
+        Assert.Equal( "Beta", field.Text );
+        script = "!";   // a getter that fails is reported and the text stays
+        ( (IDescriptorProxyManip)proxy ).AssertValueChange();
+        Assert.Equal( "Beta", field.Text );
+        Assert.IsType<InvalidOperationException>( messenger.Shown.Single() );
+      }
+    }
+
+    // Answers the first shown dialog of type T, which the field makes itself.
+    static void WhenShown<T>( Action<T> answer ) where T : Form {
+      var timer = new Timer { Interval = 100 };
+      timer.Tick += ( s, e ) => {
+        var dialog = Application.OpenForms.OfType<T>().FirstOrDefault( f => f.Visible );
+        if ( dialog == null ) return;
+        timer.Dispose();
+        Ui.WhenShown( dialog, () => answer( dialog ) );
+      };
+      timer.Start();
+    }
+
+    static void Tap( Form dialog, string name, int item = -1 ) {
+      var control = dialog.Controls.Find( name, true ).Single();
+      var at = item < 0 ? Point.Empty : ( (ListView)control ).Items[item].Bounds.Location;
+      Click( control, at.X + 5, at.Y + 5 );
+    }
+
+    [Fact]
+    public void TextSetFieldsSelectorAddsRemovesTakesTypedNamesAndOkSetsTheChosen() {
+      var field = new TextBoxDescriptorSetField { Location = new Point( 10, 10 ) };
+      var candidates = Set( "A", "B", "C" );
+      IDescriptorSet values = Set( "A" );
+      var sets = new List<string>();
+      var messenger = new RecordingMessenger();
+      field.Coordinator.Messenger = messenger;
+      field.Coordinator.Proxy = new DescriptorSetProxy( v => { values = v; sets.Add( v.ToString() ); }, () => values, () => candidates );
+      var button = field.Controls.Find( "multiSelectButton", true ).Single();
+      using ( var form = Ui.Show( field ) ) {
+        form.Location = new Point( 300, 300 );   // the selector, bigger than the form, is centred on it
+        WhenShown<SeparatedItemSelector>( selector => {
+          Tap( selector, "unSelectListView", 0 );   // B
+          Tap( selector, "selectButton" );
+          Tap( selector, "selectListView", 0 );   // A
+          Tap( selector, "unSelectButton" );
+          Tap( selector, "okButton" );
+        } );
+        Click( button );
+        Assert.Equal( "B", sets.Single() );
+        WhenShown<SeparatedItemSelector>( selector => {
+          foreach ( var name in new[] { "Zed", "B" } ) {
+            Tap( selector, "addTextBox" );
+            Ui.Type( name );
+            Tap( selector, "addButton" );
+          }
+          Tap( selector, "okButton" );
+        } );
+        Click( button );
+        Assert.Equal( "B, Zed", sets[1] );
+        Assert.Equal( "B, Zed", field.Text );
+        Assert.IsType<DuplicateNameException>( messenger.Shown.Single() );
+      }
+    }
+
+    [Theory]
+    [InlineData( false )]
+    [InlineData( true )]
+    public void TextSetFieldTakesACandidatePickedOnTheSoftKeysOrReportsItsRejection( bool reject ) {
+      var field = new TextBoxDescriptorSetField { Location = new Point( 10, 10 ) };
+      var panel = new SoftKeyPanel { Left = 200 };
+      var candidates = Set( "A", "B", "C" );
+      IDescriptorSet values = Set( "A" );
+      var messenger = new RecordingMessenger();
+      var error = new ArgumentException();
+      field.Coordinator.Messenger = messenger;
+      field.Coordinator.Itemizer = panel;
+      field.Coordinator.Proxy = new DescriptorSetProxy( v => { if ( reject ) throw error; values = v; }, () => values, () => candidates );
+      using ( var form = Ui.Show( field, panel ) ) {
+        Click( field );
+        Assert.Equal( candidates.ToArray(), panel.Items );
+        FrontPanel.PressKey( 7 );   // the third key: C
+        Assert.True( Ui.PumpUntil( () => reject ? messenger.Shown.Count > 0 : values.Count == 1 && values[0].Name == "C" ) );
+        Assert.Equal( reject ? "A" : "C", field.Text );   // a rejected pick is reloaded
+        Assert.Equal( reject ? new object[] { error } : new object[0], messenger.Shown );
       }
     }
   }

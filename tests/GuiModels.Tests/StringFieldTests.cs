@@ -122,6 +122,7 @@ namespace GuiModels.Tests {
         Assert.True( field.Focused );
         Assert.NotEmpty( messenger.Shown );   // on the focus coming back; Mono may retry it
         Assert.All( messenger.Shown, m => Assert.Same( model.Error, m ) );
+        Ui.Move( field, new Point( 20, 8 ) );   // keys go to the window under the pointer
         Ui.Key( Keys.Escape );
         Assert.Equal( "one", field.Text );
       }
@@ -187,7 +188,7 @@ namespace GuiModels.Tests {
       using ( var form = Host( field.Coordinator, model, null, null, reactive ) ) {
         Assert.Equal( "one", reactive.UnfocusedLabel.Text );
         Assert.True( field.Right <= 0 );
-        Ui.Tap( reactive.UnfocusedLabel, new Point( 5, 5 ) );
+        Click( reactive.UnfocusedLabel );
         Assert.True( field.Focused );
         Assert.Equal( Point.Empty, field.Location );
         Edit( field, "two" );
@@ -216,9 +217,12 @@ namespace GuiModels.Tests {
       }
     }
 
-    internal static void Click( Control control ) {
-      Ui.Tap( control, new Point( 5, 5 ) );
+    // Mono takes a press at the client point of the press before, within the double-click time, for a double click
+    // even on another control (a text box then keeps no focus), so successive clicks alternate between two points.
+    internal static void Click( Control control, int x = 5, int y = 5 ) {
+      Ui.Tap( control, new Point( x + ++clicks % 2, y ) );
       Ui.Pump( 100 );
     }
+    static int clicks;
   }
 }
