@@ -114,6 +114,7 @@ namespace GuiModels.Tests {
         Assert.True( field.Focused );
       }
     }
+
     [Fact]
     public void TextFieldShowsTheScriptElseTheNameAndFollowsAssertValueChange() {
       IDescriptor value = new Descriptor( "Alpha" );

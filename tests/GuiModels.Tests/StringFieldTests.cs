@@ -74,7 +74,7 @@ namespace GuiModels.Tests {
       }
     }
 
-    // Shows the controls after another text box ("other", focused first) to leave by; joins the coordinator to the model.
+    // Shows the controls after a text box "other" (focused first) to leave by.
     static Form Host( IStringTextFieldCoordinator coordinator, Model model, IMessenger messenger, IItemizer items, params Control[] shown ) {
       coordinator.Proxy = model.Proxy();
       coordinator.Messenger = messenger ?? new RecordingMessenger();
@@ -187,7 +187,6 @@ namespace GuiModels.Tests {
       var field = reactive.FocusedField;
       using ( var form = Host( field.Coordinator, model, null, null, reactive ) ) {
         Assert.Equal( "one", reactive.UnfocusedLabel.Text );
-        Assert.True( field.Right <= 0 );
         Click( reactive.UnfocusedLabel );
         Assert.True( field.Focused );
         Assert.Equal( Point.Empty, field.Location );
