@@ -828,12 +828,14 @@ namespace Agilent.BELDEREX.GuiModels
         private void grid_Insert(object sender, EventArgs args)
         {
             // Takes every row from the current row down, shifts them one row lower, then fills the
-            // current row with clamped zeros.
-            double[][] work = GetDatas(grid.CurrentCell.RowNumber, grid.EditSize.Row, 1, grid.EditSize.Column);
+            // current row with clamped zeros. The row is read before resizing, which may move the
+            // grid's current cell.
+            DataGridCell cell = grid.CurrentCell;
+            double[][] work = GetDatas(cell.RowNumber, grid.EditSize.Row, 1, grid.EditSize.Column);
 
             SetGridSize(grid.EditSize.Row + 1, grid.EditSize.Column);
-            SetDatas(work, new Rectangle(1, grid.CurrentCell.RowNumber + 1, grid.EditSize.Column, grid.EditSize.Row - grid.CurrentCell.RowNumber));
-            SetDatas(CreateData(1, grid.EditSize.Column), new Rectangle(1, grid.CurrentCell.RowNumber, grid.EditSize.Column, 1));
+            SetDatas(work, new Rectangle(1, cell.RowNumber + 1, grid.EditSize.Column, grid.EditSize.Row - cell.RowNumber));
+            SetDatas(CreateData(1, grid.EditSize.Column), new Rectangle(1, cell.RowNumber, grid.EditSize.Column, 1));
         }
         
         private void grid_SelectAll(object sender, EventArgs args)
