@@ -134,20 +134,23 @@ namespace GuiModels.Tests {
     }
 
     // Opens the grid with the field's grid button and runs act on its data grid once it is up; act closes it (else it is
-    // hidden 3 s later). The grid closes only once act has returned to its loop.
+    // hidden 3 s later). The grid closes only once act has returned to its loop. An exception out of a grid handler fails
+    // the test (Mono would show its exception dialog and wait).
     static void Edit( TextBoxVectorField field, Action<Grid> act ) {
       var grid = field.Grid;
       Exception failed = null;
+      System.Threading.ThreadExceptionEventHandler thrown = ( s, e ) => { failed = failed ?? e.Exception; grid.Visible = false; };
       var timer = new Timer { Interval = 100 };
       timer.Tick += ( s, e ) => {
         if ( !grid.Visible ) return;
         timer.Stop();
-        try { act( (Grid)grid.Controls.Find( "dataGrid", true ).Single() ); } catch ( Exception x ) { failed = x; grid.Visible = false; }
+        try { act( (Grid)grid.Controls.Find( "dataGrid", true ).Single() ); } catch ( Exception x ) { thrown( s, new System.Threading.ThreadExceptionEventArgs( x ) ); }
         Ui.Guard( grid );
       };
       timer.Start();
-      Ui.Tap( field.Controls.Find( "gridButton", true ).Single(), new Point( 8, 9 ) );
-      timer.Dispose();
+      Application.ThreadException += thrown;
+      try { Ui.Tap( field.Controls.Find( "gridButton", true ).Single(), new Point( 8, 9 ) ); }
+      finally { Application.ThreadException -= thrown; timer.Dispose(); }
       if ( failed != null ) ExceptionDispatchInfo.Capture( failed ).Throw();
     }
 
@@ -300,6 +303,7 @@ namespace GuiModels.Tests {
       int ended = 0;
       field.Coordinator.EditEnded += ( s, e ) => ended++;
       using ( var form = Host( field ) ) {
+        Ui.Guard( field.Grid );
         Ui.Tap( field.Controls.Find( "gridButton", true ).Single(), new Point( 8, 9 ) );
         Assert.IsType<GridDataOutOfSizeException>( messenger.Shown.Single() );
         Assert.False( field.Grid.Visible );
