@@ -216,12 +216,9 @@ namespace GuiModels.Tests {
       }
     }
 
-    // Mono takes a press at the client point of the press before, within the double-click time, for a double click
-    // even on another control (a text box then keeps no focus), so successive clicks alternate between two points.
     internal static void Click( Control control, int x = 5, int y = 5 ) {
-      Ui.Tap( control, new Point( x + ++clicks % 2, y ) );
+      Ui.Tap( control, new Point( x, y ) );
       Ui.Pump( 100 );
     }
-    static int clicks;
   }
 }

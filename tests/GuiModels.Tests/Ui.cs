@@ -100,17 +100,17 @@ namespace GuiModels.Tests {
       Pump( 30 );
     }
 
-    // A left click on the point of the control; a tap on the point just tapped waits first, so it is no double click.
+    // A left click on the point of the control. Mono takes a press at the point of the press before, on the screen or
+    // in the window (then even on another control, which keeps no focus), within the double-click time, for a double
+    // click; such a tap moves one pixel to the right, so it is none.
     public static void Tap( Control control, Point at ) {
-      var p = control.PointToScreen( at );
-      if ( p == lastTap ) Pump( 600 - (int)Math.Min( 600, tapped.ElapsedMilliseconds ) );
+      if ( at == lastAt || control.PointToScreen( at ) == lastTap ) at.X++;
       Mouse( control, at, true );
       Mouse( control, at, false );
-      lastTap = p;
-      tapped.Restart();
+      lastTap = control.PointToScreen( at );
+      lastAt = at;
     }
-    static Point lastTap;
-    static readonly Stopwatch tapped = Stopwatch.StartNew();
+    static Point lastTap, lastAt;
 
     // Runs answer on the dialog once it is up (a modal dialog blocks the test until then).
     public static void WhenShown( Form dialog, Action answer ) {
