@@ -362,6 +362,8 @@ namespace Agilent.BELDEREX.GuiModels
 			{
 				if(args.CancelEdit)
 				{
+					// The proxy has already written the new count into the cell; put the old one back.
+					this.listView.Items[this.raw].SubItems[this.column].Text = this.editNum;
 					this.numTextBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
 					e.Cancel = true;
 				}

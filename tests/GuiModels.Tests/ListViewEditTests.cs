@@ -112,6 +112,21 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
+    public void ListenerCancellingTheCountEditBringsBackTheOldCount() {
+      ScrollNoticeListView list;
+      ListViewEditCoordinator editor;
+      using ( var form = Show( out list, out editor ) ) {
+        editor.AfterCountEdit += ( s, e ) => e.CancelEdit = true;
+        editor.BeginCountEdit( 2, 4 );
+        var box = Box<TextBoxNumericField>( form );
+        Ui.Type( "7" );
+        Ui.Key( Keys.Return );
+        Assert.True( Ui.PumpUntil( () => box.Text == "2" ) );
+        Assert.Equal( "2", list.Items[2].SubItems[4].Text );
+      }
+    }
+
+    [Fact]
     public void EnteringABoxAsksForTheTextBoxEditMenuAndLeavingForTheInitialOne() {
       ScrollNoticeListView list;
       ListViewEditCoordinator editor;
