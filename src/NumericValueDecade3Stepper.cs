@@ -28,7 +28,12 @@ namespace Agilent.BELDEREX.GuiModels
         /// <returns>The result to increment.</returns>
         public static IQualifiedDouble Increment(IQualifiedDouble qd, uint step)
         {
-            // The value is changed in place and the same instance is returned; step is not used.
+            // The value is changed in place and the same instance is returned; a step of n makes n
+            // steps along the sequence.
+            for (uint i = 1; i < step; i++)
+            {
+                Increment(qd, 1);
+            }
             double value = qd.Value;
             
             //if specification value is infinity ore NaN, it does'nt support this exapmle.
@@ -105,6 +110,10 @@ namespace Agilent.BELDEREX.GuiModels
         /// <returns>The result to decrement.</returns>
         public static IQualifiedDouble Decrement(IQualifiedDouble qd, uint step)
         {
+            for (uint i = 1; i < step; i++)
+            {
+                Decrement(qd, 1);
+            }
             double value = qd.Value;
 
             //if specification value is infinity ore NaN, it does'nt support this exapmle.

@@ -168,6 +168,23 @@ namespace GuiModels.Tests {
       }
     }
 
+    [Theory]
+    [InlineData( "1", 3, 10 )]
+    [InlineData( "10", -2, 2 )]
+    public void KnobTurnOfSeveralDetentsMakesAsManyOneTwoFiveSteps( string typed, int detents, double stepped ) {
+      var model = new Model { Value = new QualifiedDouble( 3 ) };
+      var field = new TextBoxNumericField();
+      using ( var form = Host( field, model, new Itemizer(), new RecordingMessenger() ) ) {
+        Ui.Tap( field, new Point( 20, 8 ) );
+        field.SelectAll();
+        Ui.Type( typed );
+        Ui.Key( Keys.Return );
+        Ui.Tap( field, new Point( 20, 8 ) );
+        FrontPanel.TurnKnob( detents );
+        Assert.True( Ui.PumpUntil( () => model.Value.Value == stepped ), model.Value.Value.ToString() );
+      }
+    }
+
     [Fact]
     public void WheelNotchesOfOneStoragePeriodMakeOneStep() {
       var model = new Model { Value = new QualifiedDouble( 1234, 16, 0, new ValidValidityQualifier() ) };
