@@ -296,12 +296,14 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		public void ValidateField()
 		{
+			interceptor.Intercept(currentValue, textField.Text, textField.Focused, currentValue, -1, textField);
 			SetValue(textField.Text.Trim(), false);
 			ClearMessage();
 		}
 
         public void ValidateFieldWithoutReport()
         {
+            interceptor.Intercept(currentValue, textField.Text, textField.Focused, currentValue, -1, textField);
             SetValueForValidating(textField.Text.Trim(), false);
             ClearMessage();
         }
@@ -379,20 +381,21 @@ namespace Agilent.BELDEREX.GuiModels
 				currentDoubleValue = Double.NaN;
 			}
 
-			interceptor.Intercept(textField.Text,
+			string sourceText = textField.Text;
+			textField.Text = text;
+			interceptor.Intercept(sourceText,
 								  text,
 								  textField.Focused,
 								  currentValue,
 								  currentDoubleValue,
 								  textField);
-			textField.Text = text;
 		}
 
 		private void SetValue(string text, bool nonUnit)
 		{
-			// Text equal to the cached value (without unit) skips the proxy and only restores the
-			// display with its unit.
-			if (currentValue != text) {
+			// Text equal to the cached value (with or without its unit) skips the proxy and only
+			// restores the display with its unit.
+			if (currentValue != text && currentValueWithUnit != text) {
 				try {
 					SetValueInternal(text, nonUnit);
 				} catch (NlsException e) {
@@ -411,7 +414,7 @@ namespace Agilent.BELDEREX.GuiModels
 
         private void SetValueForValidating(string text, bool nonUnit)
         {
-            if (currentValue != text)
+            if (currentValue != text && currentValueWithUnit != text)
             {
                 try
                 {

@@ -278,6 +278,55 @@ namespace GuiModels.Tests {
       }
     }
 
+    [Fact]
+    public void FocusReactiveFieldSetsOncePerCommitAndNotWhenTheFocusOnlyPassesThrough() {
+      var model = new Model();
+      var shown = new FocusReactiveTextBoxNumericField();
+      var editor = shown.FocusedField;
+      using ( var form = Host( shown, editor, model, new Itemizer(), new RecordingMessenger() ) ) {
+        Ui.Tap( shown.UnfocusedLabel, new Point( 5, 5 ) );
+        Ui.Tap( editor, new Point( 30, 8 ) );   // the pointer moves onto the editor, as a user's does
+        editor.SelectAll();
+        Ui.Type( "5" );
+        Ui.Key( Keys.Return );
+        Assert.True( Ui.PumpUntil( () => !editor.Focused ) );
+        Ui.Tap( shown.UnfocusedLabel, new Point( 5, 5 ) );
+        Leave( form );
+        Assert.Equal( 5, model.Value.Value );
+        Assert.Equal( 1, model.Sets );
+      }
+    }
+
+    // Logs each text it is handed into the list, and rewrites a typed 3 to 7.
+    class Rewriter : INumericTextFieldInterceptor {
+      public System.Collections.Generic.List<object> Log;
+      public void Intercept( string sourceText, string destinationText, bool fieldFocused, string valueText, double value, ITextField target ) {
+        Log.Add( destinationText );
+        if ( destinationText == "3" ) target.Text = "7";
+      }
+    }
+
+    [Fact]
+    public void InterceptorRewritesTheTypedTextBeforeItIsJudgedAndCommitted() {
+      var model = new Model();
+      var messenger = new RecordingMessenger();
+      var field = new TextBoxNumericField();
+      using ( var form = Host( field, model, new Itemizer(), messenger ) ) {
+        field.Coordinator.Interceptor = new Rewriter { Log = messenger.Shown };
+        foreach ( var typed in new[] { "3", "abc" } ) {
+          Ui.Tap( field, new Point( 20, 8 ) );
+          field.SelectAll();
+          Ui.Type( typed );
+          Ui.Key( Keys.Return );
+          Ui.PumpUntil( () => messenger.Shown.Contains( typed ) && !field.Focused );
+          if ( typed == "3" ) Assert.Equal( "7 V", field.Text );
+        }
+        Assert.Equal( 7, model.Value.Value );
+        Assert.Equal( 1, model.Sets );
+        Assert.IsType<NotNumericInputException>( messenger.Shown.Skip( messenger.Shown.IndexOf( "abc" ) ).OfType<Exception>().First() );
+      }
+    }
+
     class Polarity : IPolarityProxy {
       public int LimitationByPolarity { get; set; }
     }

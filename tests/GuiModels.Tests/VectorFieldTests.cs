@@ -244,6 +244,26 @@ namespace GuiModels.Tests {
       }
     }
 
+    [Fact]
+    public void ASelectedColumnKeepsItsValuesWhenAnotherCellIsClicked() {
+      var model = new Model { Data = new QualifiedDoubleTable( new[] { new[] { 10.0, 3, 0 }, new[] { 1.0, 1, 1 } }, new QualifiedDouble() ) };
+      var field = Field( model, new RecordingMessenger() );
+      Clipboard.Clear();
+      using ( var form = Host( field ) ) {
+        Edit( field, data => {
+          var cell = data.GetCellBounds( 0, 0 );
+          Ui.Tap( data, new Point( cell.X + 10, cell.Y - 5 ) );   // the column's header
+          Ui.Tap( data, new Point( cell.X + 10, data.GetCellBounds( 3, 0 ).Bottom + 10 ) );   // below the rows
+          data.ContextMenu.MenuItems[0].PerformClick();   // Copy
+          TapCell( data, 1, 1 );
+          Assert.Equal( new object[] { "10 V", "3 V", "0 V" }, new[] { data[0, 0], data[1, 0], data[2, 0] } );
+          Press( field, "button_Ok" );
+        } );
+        Assert.Equal( "10\r\n3\r\n0", Clipboard.GetText() );
+        Assert.Equal( "10,3,0|1,1,1", model.Table );
+      }
+    }
+
     [Theory]
     [InlineData( "7,8\r\n9,6", null )]
     [InlineData( "7\t8\n9\t6", null )]
