@@ -96,9 +96,8 @@ namespace Agilent.BELDEREX.GuiModels
 
         float CalcKnobX()
         {
-            // Knob X scales the raw Value, not Value minus Min, so it lines up with the ticks only
-            // when Min is 0.
-            return CalcTickXUnit() * this.model.Value + xMargin;
+            // Knob X scales Value minus Min, so the knob sits on the tick of its value.
+            return CalcTickXUnit() * (this.model.Value - this.model.Min) + xMargin;
         }
 
         float CalcKnobY()

@@ -23,7 +23,7 @@ namespace Agilent.BELDEREX.GuiModels
 						switch( result.Type ) {
 							case SliderUIHitTestResult.ResultType.Tick:
 								// AreaをPush
-								this.model.Value = result.NearestTick;
+								this.model.Value = this.model.Min + result.NearestTick;
 								Invalidate();
 								break;
 							case SliderUIHitTestResult.ResultType.Knob:
@@ -38,7 +38,7 @@ namespace Agilent.BELDEREX.GuiModels
 					// Knobドラッグ中
 					if( this.gui.KnobDragged ) {
 						SliderUIHitTestResult result = this.gui.HitTest( args.Location );
-						int newValue = result.NearestTick;
+						int newValue = this.model.Min + result.NearestTick;
 						// Only sets and repaints when the tick actually changes, to avoid
 						// redundant ValueChanged events.
 						if( this.model.Value != newValue ) {
@@ -92,19 +92,19 @@ namespace Agilent.BELDEREX.GuiModels
 		public int Minimum
 		{
 			get { return this.model.Min; }
-			set { this.model.Min = value; }
+			set { this.model.Min = value; Invalidate(); }
 		}
 
 		public int Maximum
 		{
 			get { return this.model.Max; }
-			set { this.model.Max = value; }
+			set { this.model.Max = value; Invalidate(); }
 		}
 
 		public int Value
 		{
 			get { return this.model.Value; }
-			set { this.model.Value = value; }
+			set { this.model.Value = value; Invalidate(); }
 		}
 
 		protected override void OnEnabledChanged(EventArgs e)

@@ -17,8 +17,7 @@ namespace Agilent.BELDEREX.GuiModels
 		private int nearestTick;
 
 		/// <summary>
-		/// nearestTick is the slider value closest to the hit point, used directly as the new model
-		/// value.
+		/// nearestTick is the index of the tick closest to the hit point (0 at Min), not a value.
 		/// </summary>
 		public SliderUIHitTestResult( ResultType type, int nearestTick )
 		{

@@ -47,6 +47,34 @@ namespace GuiModels.Tests {
       get { return ( (SliderUI)typeof( Slider ).GetField( "gui", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( slider ) ).KnobDragged; }
     }
 
+    // Whether the screen shows the knob's top edge (y = 6, above the rail) dark at x of the slider.
+    bool KnobShownAt( int x ) {
+      using ( var shot = new Bitmap( 1, 1 ) ) {
+        using ( var g = Graphics.FromImage( shot ) ) g.CopyFromScreen( slider.PointToScreen( new Point( x, 6 ) ), Point.Empty, new Size( 1, 1 ) );
+        return shot.GetPixel( 0, 0 ).GetBrightness() < 0.5f;
+      }
+    }
+
+    [Fact]
+    public void TicksGiveTheirValuesAndTheKnobSitsOnThemWhenMinimumIsAboveZero() {
+      slider.Maximum = 6;
+      slider.Minimum = 2; // ticks at x = 10, 55, 100, 145, 190 for 2 .. 6
+      foreach ( var tick in new[] { new { X = 190, Value = 6 }, new { X = 100, Value = 4 }, new { X = 10, Value = 2 } } ) {
+        MoveTo( tick.X, 20 );
+        Button( true );
+        Button( false );
+        Assert.Equal( tick.Value, slider.Value );
+        Assert.True( Ui.PumpUntil( () => KnobShownAt( tick.X ) ) );
+      }
+    }
+
+    [Fact]
+    public void HostSettingValueMovesTheKnobOnScreen() {
+      Assert.True( Ui.PumpUntil( () => KnobShownAt( 10 ) ) );
+      slider.Value = 3;
+      Assert.True( Ui.PumpUntil( () => KnobShownAt( 145 ) && !KnobShownAt( 10 ) ) );
+    }
+
     [Fact]
     public void ClickOnTickSetsValueOnce() {
       MoveTo( 100, 20 );
