@@ -205,7 +205,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		/// <summary>
 		/// Items found in selected (by Equals) go to the right-hand list and the rest to the left;
-		/// null arrays count as empty.
+		/// selected entries that are no candidates follow them on the right; null arrays count as empty.
 		/// </summary>
 		public SeparatedItemSelector(object[] candidates, object[] selected)
 		{
@@ -216,7 +216,6 @@ namespace Agilent.BELDEREX.GuiModels
 
 			// Constructor
 			this.items = candidates == null ? new object[0] : candidates;
-			// Selected entries absent from candidates are not shown.
 			this.selectedItems = selected == null ? new object[0] : selected;
 
 			for( int i = 0; i < this.items.Length; i++ ) {
@@ -226,6 +225,9 @@ namespace Agilent.BELDEREX.GuiModels
 				else {
 					this.unSelectListView.Items.Add( this.items[i].ToString() );
 				}
+			}
+			for( int i = 0; i < this.selectedItems.Length; i++ ) {
+				if( Array.IndexOf( this.items, this.selectedItems[i] ) < 0 ) this.selectListView.Items.Add( this.selectedItems[i].ToString() );
 			}
 
 			// All action buttons start disabled until a list selection or non-blank text enables

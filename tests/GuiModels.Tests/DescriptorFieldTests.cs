@@ -194,6 +194,34 @@ namespace GuiModels.Tests {
       }
     }
 
+    [Fact]
+    public void TextSetFieldsSelectorShowsATypedNameAgainAndKeepsItOnOk() {
+      var field = new TextBoxDescriptorSetField { Location = new Point( 10, 10 ) };
+      var candidates = Set( "A", "B", "C", "D" );
+      IDescriptorSet values = Set();
+      var sets = new List<string>();
+      field.Coordinator.Messenger = new RecordingMessenger();
+      field.Coordinator.Proxy = new DescriptorSetProxy( v => { values = v; sets.Add( v.ToString() ); }, () => values, () => candidates );
+      var button = field.Controls.Find( "multiSelectButton", true ).Single();
+      using ( var form = Ui.Show( field ) ) {
+        form.Location = new Point( 300, 300 );
+        WhenShown<SeparatedItemSelector>( selector => {
+          Tap( selector, "unSelectListView", 1 );   // B
+          Tap( selector, "selectButton" );
+          Tap( selector, "addTextBox" );
+          Ui.Type( "Zed" );
+          Tap( selector, "addButton" );
+          Tap( selector, "okButton" );
+        } );
+        Click( button );
+        Assert.Equal( "B, Zed", sets.Single() );
+        WhenShown<SeparatedItemSelector>( selector => Tap( selector, "okButton" ) );
+        Click( button );
+        Assert.Equal( new[] { "B, Zed", "B, Zed" }, sets );
+        Assert.Equal( "B, Zed", field.Text );
+      }
+    }
+
     [Theory]
     [InlineData( false )]
     [InlineData( true )]
