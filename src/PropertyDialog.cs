@@ -253,16 +253,18 @@ namespace Agilent.BELDEREX.GuiModels {
 		}
 
 		/// <summary>
-		/// Closing is always cancelled and the form only hidden, so the instance survives Close and
-		/// can be shown again. Releasing it takes an explicit Dispose.
+		/// Closing is cancelled and the form only hidden when it was shown with Show; shown with
+		/// ShowDialog it closes for real, which re-enables the owner under Mono too, and Close does
+		/// not dispose it. Either way the instance can be shown again; releasing it takes an explicit
+		/// Dispose.
 		/// </summary>
 		private void PropertyDialog_Closing(object sender, CancelEventArgs e) {
-			e.Cancel = true;
+			e.Cancel = !this.Modal;
 			this.Visible  = false;
 		}
 
 		private void closeButton_Click(object sender, System.EventArgs e) {
-			// This goes through the Closing handler, so the dialog is only hidden.
+			// This goes through the Closing handler, so a dialog shown with Show is only hidden.
 			this.Close();
 		}
 

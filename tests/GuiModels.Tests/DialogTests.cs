@@ -11,7 +11,7 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
-    public void PropertyDialogShowsFileThenWorkspacePageAndClosingOnlyHidesIt() {
+    public void PropertyDialogShowsFileThenWorkspacePageAndClosingKeepsItForReuse() {
       using ( var dialog = new PropertyDialog() ) {
         dialog.SetMyFavoriteProperty( 3, "a.xml", PropertyDialog.Type.MyFavorite, 1536, 4096, DateTime.Now, "R" );
         string title = null, type = null, size = null;
@@ -38,6 +38,29 @@ namespace GuiModels.Tests {
         Assert.False( itemsShown );
         Assert.Equal( "Workspace Properties", dialog.Text );
         Assert.Equal( "1 MB (1,048,576  Bytes)", Text( dialog, "propertyWorkspaceItemsUI", "fileSizeTextBox" ) );
+      }
+    }
+
+    [Fact]
+    public void PropertyDialogClosedAfterShowDialogLeavesTheHostWorkingAndShowsTheNewPagesNextTime() {
+      using ( var dialog = new PropertyDialog() ) {
+        var shown = new System.Collections.Generic.List<string>();
+        var button = new Button { Text = "Properties", Bounds = new System.Drawing.Rectangle( 10, 10, 100, 30 ) };
+        button.Click += ( s, e ) => {
+          dialog.SetApplicationProperty( 1, shown.Count == 0 ? "a.xml" : "b.xml", PropertyDialog.Type.Application, 1023, 0, DateTime.Now, "" );
+          Ui.WhenShown( dialog, () => {
+            shown.Add( Text( dialog, "propertyItemsUI", "fileNameTextBox" ) );
+            Ui.Tap( dialog.Controls.Find( "closeButton", true )[0], new System.Drawing.Point( 10, 10 ) );
+          } );
+          dialog.ShowDialog( button.FindForm() );
+        };
+        using ( var host = Ui.Show( button ) ) {
+          Ui.Tap( button, new System.Drawing.Point( 20, 10 ) );
+          Assert.True( Ui.PumpUntil( () => shown.Count == 1 && !dialog.Visible ) );
+          Ui.Tap( button, new System.Drawing.Point( 20, 10 ) );   // the host reacts again
+          Assert.True( Ui.PumpUntil( () => shown.Count == 2 && !dialog.Visible ) );
+          Assert.Equal( new[] { "a.xml", "b.xml" }, shown );
+        }
       }
     }
 
