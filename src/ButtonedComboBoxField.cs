@@ -162,7 +162,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void FocusNext()
 		{
-			SendKeys.SendWait("{Tab}");
+			this.TopLevelControl.SelectNextControl(this.comboBox, true, true, true, true);
 		}
 
 		#region Overrides
@@ -204,7 +204,10 @@ namespace Agilent.BELDEREX.GuiModels
 			{
 				this.FocusNext();
 				e.Handled = true;
+				return;
 			}
+
+			this.onKeyPress(this, e);
 		}
 
 		#endregion

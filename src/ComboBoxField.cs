@@ -257,7 +257,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void FocusNext()
 		{
-			SendKeys.SendWait("{Tab}");
+			this.TopLevelControl.SelectNextControl(this.comboBox, true, true, true, true);
 		}
 
 		private void ChangeSelectedIndex(int step)

@@ -116,6 +116,27 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
+    public void SetFieldReturnValidatesAndEscapeBringsBackTheStoredSet() {
+      var field = new ComboBoxDescriptorSetField { Location = new Point( 10, 10 ) };
+      var candidates = Set( "A", "B", "C", "D" );
+      IDescriptorSet values = Set( "B" );
+      var messenger = new RecordingMessenger();
+      field.Coordinator.Messenger = messenger;
+      field.Coordinator.Proxy = new DescriptorSetProxy( v => { if ( v.ToString().Contains( "Z" ) ) throw new ArgumentException(); values = v; }, () => values, () => candidates );
+      var other = new TextBox { Bounds = new Rectangle( 10, 150, 80, 20 ) };
+      using ( var form = Ui.Show( field, other ) ) {
+        Click( field );
+        field.Highlight();
+        Ui.Type( "A, Z" );
+        Ui.Key( Keys.Return );   // the setter refuses Z: reported, and the focus stays
+        Assert.True( Ui.PumpUntil( () => messenger.Shown.Count > 0 ) );
+        Assert.True( field.Focused );
+        Ui.Key( Keys.Escape );
+        Assert.Equal( "B", field.Text );
+      }
+    }
+
+    [Fact]
     public void TextFieldShowsTheScriptElseTheNameAndFollowsAssertValueChange() {
       IDescriptor value = new Descriptor( "Alpha" );
       string script = null;

@@ -44,6 +44,23 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
+    public void ComboBoxStringFieldReturnCommitsTheTypedTextAndMovesOn() {
+      var set = new List<string>();
+      var field = new ComboBoxStringField { Bounds = new Rectangle( 10, 10, 120, 22 ) };
+      var other = new TextBox { Bounds = new Rectangle( 10, 40, 80, 20 ) };
+      field.Coordinator.Messenger = new RecordingMessenger();
+      field.Coordinator.Proxy = new StringProxy( t => set.Add( t ), () => "Volt", null, null, () => new[] { "Volt", "Ampere", "Ohm", "Watt" } );
+      using ( var form = Ui.Show( field, other ) ) {
+        Click( field );
+        field.Highlight();
+        Ui.Type( "Henry" );
+        Ui.Key( Keys.Return );
+        Assert.True( Ui.PumpUntil( () => other.Focused ) );
+        Assert.Equal( new[] { "Henry" }, set );
+      }
+    }
+
+    [Fact]
     public void LabelFieldsShowTheReadProxyAndFollowItsChanges() {
       string value = "idle";
       var proxy = new StringReadProxy( () => value );
