@@ -63,7 +63,7 @@ namespace GuiModelsExample
 				delegate() { return shapeScript; },
 				delegate() { return Candidates("Sine", "Square", "Table"); },
 				delegate(QualifiedDoubleTable data) { points=data; Console.WriteLine("Shape table: " + TsvConverter.ToString(ToColumns(data)).Replace("\r\n", "; ").Replace("\n", "; ")); },
-				delegate() { return points; },
+				delegate() { return new QualifiedDoubleTable(ToColumns(points), points.Qualification); },
 				delegate() { return Range(-10, 10); },
 				delegate() { return "V"; },
 				delegate() { return Range(1, 16); },
