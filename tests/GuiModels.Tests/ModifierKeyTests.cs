@@ -40,6 +40,26 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
+    public void TapOnAKeyWithNoKeyCodeSendsNothingAndLeavesItUnpressed() {
+      var none = new ModifierKey { Bounds = new Rectangle( 200, 10, 60, 30 ) };
+      var box = new TextBox { Bounds = new Rectangle( 10, 10, 100, 20 ) };
+      var down = new List<Keys>();
+      box.KeyDown += ( s, e ) => down.Add( e.KeyCode );
+      using ( var form = Ui.Show( box, none ) ) {
+        Ui.Tap( box, new Point( 5, 5 ) );
+        try {
+          Ui.Tap( none, new Point( 30, 15 ) );
+          Ui.Pump( 100 );
+          Assert.False( none.Pressed );
+          Assert.Empty( down );
+        } finally {
+          none.Up();
+          Ui.Pump( 50 );
+        }
+      }
+    }
+
+    [Fact]
     public void TapOnTheOnScreenCtrlKeyLetsClicksSelectTwoItems() {
       var list = new ListView { View = View.Details, Bounds = new Rectangle( 10, 10, 150, 150 ) };
       list.Columns.Add( "Name", 120 );
