@@ -229,7 +229,7 @@ namespace Agilent.BELDEREX.GuiModels
 			this.detailsTextBox.Name = "detailsTextBox";
 			this.detailsTextBox.ReadOnly = true;
 			this.detailsTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-			this.detailsTextBox.Size = new System.Drawing.Size(360, 160);
+			this.detailsTextBox.Size = new System.Drawing.Size(360, 130);
 			this.detailsTextBox.TabIndex = 5;
 			// 
 			// detailsLabel
@@ -275,7 +275,7 @@ namespace Agilent.BELDEREX.GuiModels
 			// generateButton
 			// 
 			this.generateButton.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.generateButton.Location = new System.Drawing.Point(178, 190);
+			this.generateButton.Location = new System.Drawing.Point(178, 160);
 			this.generateButton.Name = "generateButton";
 			this.generateButton.Size = new System.Drawing.Size(172, 24);
 			this.generateButton.TabIndex = 2;

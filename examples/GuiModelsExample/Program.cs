@@ -33,6 +33,7 @@ namespace GuiModelsExample
 			SoftKeyPanel softKeys=new SoftKeyPanel();
 			softKeys.Location=new Point(300, 10);
 			DefaultMessenger messenger=new DefaultMessenger(form, true);
+			Application.ThreadException+=delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { messenger.Notify(e.Exception); };
 
 			TextBoxNumericField levelField=new TextBoxNumericField();
 			levelField.Coordinator.Proxy=new NumericProxy(

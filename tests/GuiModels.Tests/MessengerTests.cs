@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -116,6 +117,19 @@ namespace GuiModels.Tests {
       Assert.Contains( "inner", report );
       Assert.Contains( " * OS: " + Environment.OSVersion, report );
       Assert.Contains( " * Machine: " + Environment.MachineName, report );
+    }
+
+    [Fact]
+    public void DetailsShowsTheWholeGenerateButtonAndItsClickOpensTheSaveDialog() {
+      var m = new DefaultMessenger( null, true );
+      bool saving = false;
+      var form = Shown( m, f => {
+        Ui.Tap( f.Controls.Find( "detailsButton", true )[0], new Point( 40, 12 ) );
+        Answer( () => Ui.Tap( f.Controls.Find( "generateButton", true )[0], new Point( 86, 12 ) ),
+          d => d.Text == "Generate Error Report", d => { saving = true; d.Close(); } );
+      } );
+      form.Dispose();
+      Assert.True( saving );
     }
 
     static IEnumerable<Control> All( Control c ) {
