@@ -58,8 +58,10 @@ unsigned int SendInput(unsigned int count, const unsigned char *inputs, int size
 		memcpy(&type, record, 4);
 		memcpy(&vk, record + 4, 2);
 		memcpy(&flags, record + 8, 4);
-		if (type != INPUT_KEYBOARD || keysym_of(vk) == NoSymbol) continue;
-		KeyCode code = XKeysymToKeycode(display, keysym_of(vk));
+		if (type != INPUT_KEYBOARD) continue;
+		KeySym sym = keysym_of(vk);
+		if (sym == NoSymbol) continue;
+		KeyCode code = XKeysymToKeycode(display, sym);
 		if (code == 0) continue;
 		XTestFakeKeyEvent(display, code, (flags & KEYEVENTF_KEYUP) ? False : True, CurrentTime);
 		sent++;
