@@ -139,7 +139,7 @@ namespace GuiModels.Tests {
         Assert.True( field.Focused );
         Assert.NotEmpty( messenger.Shown );   // on the focus coming back; Mono may retry it
         Assert.All( messenger.Shown, m => Assert.Same( model.Error, m ) );
-        Ui.Move( field, new Point( 20, 8 ) );   // keys go to the window under the pointer
+        Click( field, 20, 8 );   // keys go to the window under the pointer
         Ui.Key( Keys.Escape );
         Assert.Equal( "one", field.Text );
       }
