@@ -147,12 +147,13 @@ public class DescriptorTextFieldCoordinator:FieldCoordinator,IDescriptorFieldCoo
 		}
 		
 	/// <summary>
-	/// Passes the typed text to the proxy as a script; on failure the message is sent and the
-	/// exception propagates.
+	/// Passes the typed text to the proxy as a script and raises ValueChanged; on failure the
+	/// message is sent and the exception propagates.
 	/// </summary>
 	public void ValidateField()
 		{
 		this.SetScript(textField.Text);
+		this.onValueChanged(this, EventArgs.Empty);
 		}
 		
 	protected override System.Windows.Forms.Control GetFieldControl()

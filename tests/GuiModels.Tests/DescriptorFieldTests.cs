@@ -161,6 +161,30 @@ namespace GuiModels.Tests {
       }
     }
 
+    [Fact]
+    public void TextFieldValidateFieldSendsTheTypedScriptAndRaisesValueChanged() {
+      string script = null;
+      int changed = 0;
+      var messenger = new RecordingMessenger();
+      var field = new TextBoxDescriptorField { Location = new Point( 10, 10 ), ReadOnly = false };
+      field.Coordinator.Messenger = messenger;
+      field.Coordinator.Proxy = new DescriptorProxy( null, () => new Descriptor( "Alpha" ), t => script = t == "bad" ? throw new ArgumentException() : t, () => script, null );
+      field.Coordinator.ValueChanged += ( s, e ) => changed++;
+      using ( var form = Ui.Show( field ) ) {
+        Click( field );
+        field.Highlight();
+        Ui.Type( "abc" );
+        field.Coordinator.ValidateField();
+        Assert.Equal( "abc", script );
+        Assert.Equal( 1, changed );
+        field.Highlight();
+        Ui.Type( "bad" );   // a refused script is reported and changes nothing
+        Assert.Throws<ArgumentException>( () => field.Coordinator.ValidateField() );
+        Assert.Equal( 1, changed );
+        Assert.IsType<ArgumentException>( messenger.Shown.Single() );
+      }
+    }
+
     // Answers the first shown dialog of type T, which the field makes itself.
     static void WhenShown<T>( Action<T> answer ) where T : Form {
       var timer = new Timer { Interval = 100 };
