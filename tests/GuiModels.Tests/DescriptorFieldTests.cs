@@ -185,6 +185,29 @@ namespace GuiModels.Tests {
       }
     }
 
+    [Fact]
+    public void GridColumnBlanksTheCreativeRowWhereASortedViewShowsIt() {
+      var table = new DataTable( "Modes" );
+      table.Columns.Add( "Name" );
+      foreach ( var name in new[] { "A", "B", "C" } ) table.Rows.Add( name );
+      var style = new DataGridTableStyle { MappingName = "Modes" };
+      style.GridColumnStyles.Add( new DataGridDescriptorTextFieldColumn( new ComboBoxDescriptorField(), () => null, () => table.Rows[0] ) { MappingName = "Name", Width = 80 } );
+      var grid = new System.Windows.Forms.DataGrid { Bounds = new Rectangle( 10, 10, 200, 150 ) };
+      grid.TableStyles.Add( style );
+      grid.DataSource = new DataView( table ) { Sort = "Name DESC" };   // shows C, B, A
+      using ( var form = Ui.Show( grid ) ) {
+        Func<int, bool> blank = row => {
+          var cell = grid.GetCellBounds( row, 0 );
+          using ( var shot = new Bitmap( 1, 1 ) ) {
+            using ( var g = Graphics.FromImage( shot ) ) g.CopyFromScreen( grid.PointToScreen( new Point( cell.Right - 3, cell.Top + 3 ) ), Point.Empty, new Size( 1, 1 ) );
+            return shot.GetPixel( 0, 0 ).ToArgb() == SystemColors.Control.ToArgb();
+          }
+        };
+        Assert.False( blank( 0 ) );
+        Assert.True( blank( 2 ) );
+      }
+    }
+
     // Answers the first shown dialog of type T, which the field makes itself.
     static void WhenShown<T>( Action<T> answer ) where T : Form {
       var timer = new Timer { Interval = 100 };
