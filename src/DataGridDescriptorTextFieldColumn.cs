@@ -87,7 +87,11 @@ namespace Agilent.BELDEREX.GuiModels {
                     PaintFields(g, bounds);                        
                 }
                 else {
-                    base.Paint(g, bounds, source, rowNum, SelectBackBrush(backBrush, rowNum), SelectForeBrush(foreBrush), alignToRight);
+                    Brush back = SelectBackBrush(backBrush, rowNum), fore = SelectForeBrush(foreBrush);
+                    base.Paint(g, bounds, source, rowNum, back, fore, alignToRight);
+                    // Only the brushes made here are disposed; the grid's own are left to it.
+                    if (back != backBrush) back.Dispose();
+                    if (fore != foreBrush) fore.Dispose();
                 }
             } finally {
                 EndUpdate();
@@ -95,7 +99,9 @@ namespace Agilent.BELDEREX.GuiModels {
         }
 
         private void PaintFields(Graphics g, Rectangle bounds) {
-            g.FillRectangle(new SolidBrush(SystemColors.Control), bounds.X, bounds.Y, bounds.Width, bounds.Height);
+            using (Brush brush = new SolidBrush(SystemColors.Control)) {
+                g.FillRectangle(brush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
+            }
         }
 
         private Brush SelectBackBrush(Brush backBrush, int rowNum) {
