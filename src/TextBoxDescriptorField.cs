@@ -140,13 +140,15 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			// The lines draw a sunken bevel round the button: dark on the top two rows, window
 			// colour on the bottom row and on the right edge at x = 18, inside the 19-pixel panel.
-			Pen pen=new Pen(SystemColors.ControlDark);
-			e.Graphics.DrawLine(pen, 0, 0, 17, 0);
-			pen.Color=SystemColors.ControlDarkDark;
-			e.Graphics.DrawLine(pen, 0, 1, 16, 1);
-			pen.Color=SystemColors.Window;
-			e.Graphics.DrawLine(pen, 0, 21, 17, 21);		
-			e.Graphics.DrawLine(pen, 18, 0, 18, 21);
+			using(Pen pen=new Pen(SystemColors.ControlDark))
+			{
+				e.Graphics.DrawLine(pen, 0, 0, 17, 0);
+				pen.Color=SystemColors.ControlDarkDark;
+				e.Graphics.DrawLine(pen, 0, 1, 16, 1);
+				pen.Color=SystemColors.Window;
+				e.Graphics.DrawLine(pen, 0, 21, 17, 21);		
+				e.Graphics.DrawLine(pen, 18, 0, 18, 21);
+			}
 		}
 
 		protected override void OnLoad(System.EventArgs e)

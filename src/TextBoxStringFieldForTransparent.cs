@@ -65,10 +65,12 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		protected override void panel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			Pen pen=new Pen(SystemColors.ControlDark);
-			e.Graphics.DrawLine(pen, 0, 0, 17, 0);
-			pen.Color=SystemColors.ControlDarkDark;
-			e.Graphics.DrawLine(pen, 0, 1, 16, 1);
+			using(Pen pen=new Pen(SystemColors.ControlDark))
+			{
+				e.Graphics.DrawLine(pen, 0, 0, 17, 0);
+				pen.Color=SystemColors.ControlDarkDark;
+				e.Graphics.DrawLine(pen, 0, 1, 16, 1);
+			}
 		}
 	}
 }
