@@ -19,12 +19,16 @@ namespace Agilent.BELDEREX.GuiModels {
 			}
 
 			/// <summary>
-			/// Unlike the single-choice proxy, null is not accepted here, and the old proxy stays
-			/// subscribed after a replacement.
+			/// Unlike the single-choice proxy, null is not accepted here; the old proxy is
+			/// unsubscribed before a replacement.
 			/// </summary>
 			IDescriptorSetProxy IDescriptorSetFieldCoordinator.Proxy{
 				get{ return proxy; }
 				set{
+					if(proxy != null){
+						proxy.ValueChanged -= new EventHandler(Value_Changed);
+						proxy.CandidatesChanged -= new EventHandler(Candidates_Changed);
+					}
 					proxy = value;
 					proxy.ValueChanged += new EventHandler(Value_Changed);
 					proxy.CandidatesChanged += new EventHandler(Candidates_Changed);

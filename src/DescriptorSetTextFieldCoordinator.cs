@@ -72,9 +72,14 @@ public class DescriptorSetTextFieldCoordinator:FieldCoordinator,IDescriptorSetFi
 		
 		set
 			{
+			// Unsubscribing from the old proxy keeps it from refreshing this field after
+			// replacement.
+			if(this.proxy != null)
+				{
+				this.proxy.ValueChanged -= this.Value_Changed;
+				this.proxy.CandidatesChanged -= this.Candidates_Changed;
+				}
 			this.proxy = value;
-			// Handlers are added without removing those on the previous proxy, so an old proxy
-			// stays subscribed and can still refresh this field.
 			this.proxy.ValueChanged += this.Value_Changed;
 			this.proxy.CandidatesChanged += this.Candidates_Changed;
 			// Refreshing candidates before the text keeps the items array current for the

@@ -32,9 +32,10 @@ namespace Agilent.BELDEREX.GuiModels
 			
 			set
 			{
+				if( proxy != null ) { proxy.ValueChanged -= new EventHandler( Value_Changed ); }
 				proxy = value;
-				// The old proxy's handler is not removed, so a proxy replaced here can still
-				// update the label. Assigning a null proxy throws.
+				// The old proxy's handler is removed above, so a replaced proxy no longer updates
+				// the label. Assigning a null proxy throws.
 				proxy.ValueChanged += new EventHandler( Value_Changed );
 				
 				labelField.Text = proxy.Get();

@@ -92,8 +92,13 @@ namespace Agilent.BELDEREX.GuiModels
 
 			set
 			{
+				if( proxy != null )
+				{
+					proxy.ValueChanged -= new EventHandler( Value_Changed );
+					proxy.CandidatesChanged -= new EventHandler( Candidates_Changed );
+				}
 				proxy = value;
-				// Handlers on a replaced proxy stay attached. Candidates are loaded before the
+				// Handlers on a replaced proxy are removed above. Candidates are loaded before the
 				// text, so the item list is in place when the text is shown.
 				proxy.ValueChanged += new EventHandler( Value_Changed );
 				proxy.CandidatesChanged += new EventHandler( Candidates_Changed );
