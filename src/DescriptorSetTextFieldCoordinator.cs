@@ -19,6 +19,7 @@ public class DescriptorSetTextFieldCoordinator:FieldCoordinator,IDescriptorSetFi
 		this.textField.Enter += this.EnableCoordinator;
 		this.textField.Leave +=this.DisableCoordinator;
 		this.textField.ButtonClicked += this.Button_Clicked;
+		this.textField.TextChanged += this.textField_TextChanged;
 		
 		this.proxy = new DescriptorSetProxy();
 		this.itemizer = new ItemizerBase();
@@ -385,6 +386,11 @@ public class DescriptorSetTextFieldCoordinator:FieldCoordinator,IDescriptorSetFi
 			}
 		}
 			
+	private void textField_TextChanged(object sender, EventArgs e)
+		{
+		this.onTextChanged(this, e);
+		}
+		
 	private void Value_Changed(object sender, EventArgs e)
 		{
 		this.UpdateFieldText();
