@@ -81,6 +81,7 @@ namespace Agilent.BELDEREX.GuiModels
             }
             finally
             {
+                if (this.selector != null) this.selector.Dispose();
                 this.onSelectorClosed(this, e);
             }
         }
