@@ -80,14 +80,18 @@ namespace Agilent.BELDEREX.GuiModels {
             try {
                 // The creative row is checked first, so its cells are blanked in every column, not
                 // just the creative one.
-                if (IsCreativeRow(rowNum)) {
+                if (IsCreativeRow(source, rowNum)) {
                     PaintFields(g, bounds);
                 }
                 else if (IsCreativeColumn()) {
                     PaintFields(g, bounds);                        
                 }
                 else {
-                    base.Paint(g, bounds, source, rowNum, SelectBackBrush(backBrush, rowNum), SelectForeBrush(foreBrush), alignToRight);
+                    Brush back = SelectBackBrush(backBrush, rowNum), fore = SelectForeBrush(foreBrush);
+                    base.Paint(g, bounds, source, rowNum, back, fore, alignToRight);
+                    // Only the brushes made here are disposed; the grid's own are left to it.
+                    if (back != backBrush) back.Dispose();
+                    if (fore != foreBrush) fore.Dispose();
                 }
             } finally {
                 EndUpdate();
@@ -95,7 +99,9 @@ namespace Agilent.BELDEREX.GuiModels {
         }
 
         private void PaintFields(Graphics g, Rectangle bounds) {
-            g.FillRectangle(new SolidBrush(SystemColors.Control), bounds.X, bounds.Y, bounds.Width, bounds.Height);
+            using (Brush brush = new SolidBrush(SystemColors.Control)) {
+                g.FillRectangle(brush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
+            }
         }
 
         private Brush SelectBackBrush(Brush backBrush, int rowNum) {
@@ -123,13 +129,13 @@ namespace Agilent.BELDEREX.GuiModels {
                     ? (grid.CurrentCell.RowNumber == rowNum) : false;            
         }
 
-        private bool IsCreativeRow(int rowNum) {
+        private bool IsCreativeRow(CurrencyManager source, int rowNum) {
             if (creativeRow() == null) {
                 return false;
             }
-            // Assumes rowNum indexes the creative row's own table in the same order the grid
-            // shows; row equality is by reference.
-            DataRow row = creativeRow().Table.Rows[rowNum];
+            // rowNum indexes the grid's bound list, which may be a sorted or filtered view of the
+            // table; row equality is by reference.
+            DataRow row = ((DataRowView)source.List[rowNum]).Row;
             return row.Equals(creativeRow());
         }
 

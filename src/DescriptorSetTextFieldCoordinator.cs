@@ -19,6 +19,7 @@ public class DescriptorSetTextFieldCoordinator:FieldCoordinator,IDescriptorSetFi
 		this.textField.Enter += this.EnableCoordinator;
 		this.textField.Leave +=this.DisableCoordinator;
 		this.textField.ButtonClicked += this.Button_Clicked;
+		this.textField.TextChanged += this.textField_TextChanged;
 		
 		this.proxy = new DescriptorSetProxy();
 		this.itemizer = new ItemizerBase();
@@ -72,9 +73,14 @@ public class DescriptorSetTextFieldCoordinator:FieldCoordinator,IDescriptorSetFi
 		
 		set
 			{
+			// Unsubscribing from the old proxy keeps it from refreshing this field after
+			// replacement.
+			if(this.proxy != null)
+				{
+				this.proxy.ValueChanged -= this.Value_Changed;
+				this.proxy.CandidatesChanged -= this.Candidates_Changed;
+				}
 			this.proxy = value;
-			// Handlers are added without removing those on the previous proxy, so an old proxy
-			// stays subscribed and can still refresh this field.
 			this.proxy.ValueChanged += this.Value_Changed;
 			this.proxy.CandidatesChanged += this.Candidates_Changed;
 			// Refreshing candidates before the text keeps the items array current for the
@@ -380,6 +386,11 @@ public class DescriptorSetTextFieldCoordinator:FieldCoordinator,IDescriptorSetFi
 			}
 		}
 			
+	private void textField_TextChanged(object sender, EventArgs e)
+		{
+		this.onTextChanged(this, e);
+		}
+		
 	private void Value_Changed(object sender, EventArgs e)
 		{
 		this.UpdateFieldText();
