@@ -80,7 +80,7 @@ namespace Agilent.BELDEREX.GuiModels {
             try {
                 // The creative row is checked first, so its cells are blanked in every column, not
                 // just the creative one.
-                if (IsCreativeRow(rowNum)) {
+                if (IsCreativeRow(source, rowNum)) {
                     PaintFields(g, bounds);
                 }
                 else if (IsCreativeColumn()) {
@@ -123,14 +123,14 @@ namespace Agilent.BELDEREX.GuiModels {
                     ? (grid.CurrentCell.RowNumber == rowNum) : false;            
         }
 
-        private bool IsCreativeRow(int rowNum) {
+        private bool IsCreativeRow(CurrencyManager source, int rowNum) {
             if (creativeRow() == null) {
                 return false;
             }
-            // Assumes rowNum indexes the creative row's own table in the same order the grid
-            // shows; row equality is by reference.
-            DataRow row = creativeRow().Table.Rows[rowNum];
-            return row.Equals(creativeRow());
+            // rowNum indexes the grid's list, which may be a sorted or filtered view of the
+            // table; row equality is by reference.
+            DataRowView row = source.List[rowNum] as DataRowView;
+            return (row != null) && row.Row.Equals(creativeRow());
         }
 
         private bool IsCreativeColumn() {

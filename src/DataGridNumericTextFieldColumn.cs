@@ -99,7 +99,7 @@ namespace Agilent.BELDEREX.GuiModels
 				// Cells in the creative row or the creative column are filled with the control
 				// color and show no text. All other cells use the grid's painting with
 				// selection-aware brushes.
-				if (IsCreativeRow(rowNum))
+				if (IsCreativeRow(source, rowNum))
 				{
 					PaintFields(g, bounds);
 				} 
@@ -155,17 +155,17 @@ namespace Agilent.BELDEREX.GuiModels
 			return (current.ColumnNumber == DataGridTableStyle.GridColumnStyles.IndexOf(this)) ? (dataGrid.CurrentCell.RowNumber == rowNum) : false;
 		}
 
-		private bool IsCreativeRow(int rowNum)
+		private bool IsCreativeRow(System.Windows.Forms.CurrencyManager source, int rowNum)
 		{
 			if (creativeRow.Invoke() == null)
 			{
 				return false;
 			}
 
-			// rowNum is used as an index into the creative row's own table, and the row found
-			// there is compared with Equals.
-			DataRow row = creativeRow.Invoke().Table.Rows[rowNum];
-			return row.Equals(creativeRow.Invoke());
+			// rowNum indexes the grid's list, which may be a sorted or filtered view of the table,
+			// and the row shown there is compared with Equals.
+			DataRowView row = source.List[rowNum] as DataRowView;
+			return (row != null) && row.Row.Equals(creativeRow.Invoke());
 		}
 
 		private bool IsCreativeColumn()

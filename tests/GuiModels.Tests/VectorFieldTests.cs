@@ -286,6 +286,27 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
+    public void ColumnOnASortedViewBlanksTheCreatorRowWhereTheViewShowsIt() {
+      var table = new DataTable( "t" );
+      table.Columns.Add( "a" );
+      foreach ( var v in new[] { "1", "2", "3" } ) table.Rows.Add( v );
+      var style = new DataGridTableStyle { MappingName = "t" };
+      style.GridColumnStyles.Add( new DataGridNumericTextFieldColumn( new TextBoxNumericField(), () => null, () => table.Rows[2] ) { MappingName = "a" } );
+      var grid = new Grid { Bounds = new Rectangle( 10, 10, 200, 120 ), DataSource = new DataView( table ) { Sort = "a DESC" } };
+      grid.TableStyles.Add( style );
+      using ( var form = Ui.Show( grid ) )
+      using ( var shot = new Bitmap( grid.Width, grid.Height ) ) {
+        grid.DrawToBitmap( shot, new Rectangle( Point.Empty, grid.Size ) );
+        Func<int, bool> inked = row => {
+          var cell = grid.GetCellBounds( row, 0 );
+          return Enumerable.Range( cell.Left + 1, cell.Width - 2 ).Any( x => Enumerable.Range( cell.Top + 1, cell.Height - 2 ).Any( y => shot.GetPixel( x, y ).GetBrightness() < 0.5 ) );
+        };
+        Assert.Equal( new object[] { "3", "2", "1" }, new[] { grid[0, 0], grid[1, 0], grid[2, 0] } );
+        Assert.Equal( new[] { false, true, true }, new[] { inked( 0 ), inked( 1 ), inked( 2 ) } );   // the creator row "3" is blank
+      }
+    }
+
+    [Fact]
     public void CancelAfterAnEditAsksFirstAndSetsNothing() {
       var model = new Model();
       var field = Field( model, new RecordingMessenger() );
