@@ -258,7 +258,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		void ITextFieldCoordinator.ValidateField()
 		{
-			proxy.SetValue(new Descriptor(field.Text));
+			ValidateValue();
 		}
         #endregion
 

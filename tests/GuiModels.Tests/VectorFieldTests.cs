@@ -99,6 +99,23 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
+    public void ValidateFieldSendsNoDotsAndStoresARefusedNameAsTheScript() {
+      var model = new Model { Value = new Descriptor( "Saw" ) };
+      var field = Field( model, new RecordingMessenger() );
+      using ( var form = Host( field ) ) {
+        Assert.Equal( "...", field.Text );
+        field.Coordinator.ValidateField();   // as a host commits its fields
+        Assert.Equal( "Saw", model.Value.Name );
+        var box = Box( field );
+        Ui.Tap( box, new Point( 20, 8 ) );
+        box.SelectAll();
+        Ui.Type( "Ramp" );
+        field.Coordinator.ValidateField();
+        Assert.Equal( "Ramp", model.Script );
+      }
+    }
+
+    [Fact]
     public void KeypadButtonOpensTheKeypadOnTheFieldAndItsTextIsCommitted() {
       var model = new Model();
       var field = Field( model, new RecordingMessenger() );
