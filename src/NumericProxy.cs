@@ -98,7 +98,7 @@ namespace Agilent.BELDEREX.GuiModels
 		public virtual IQualifiedDouble Increment(uint step)
 		{	// IncrementMethodで置き換え可能
 			bool substitute = false;
-			IQualifiedDouble value = this.getValue();
+			IQualifiedDouble value = this.GetValue();
 			// Zero resolution together with int.MaxValue significant digits marks full-scale mode.
 			// That path uses its own stepper and has no NlsException fallback.
 			if ((value.Resolution == 0) && (value.SignificantDigits == int.MaxValue))
@@ -132,13 +132,13 @@ namespace Agilent.BELDEREX.GuiModels
 
 			// Returns the value read back through the getter, not the stepped value that was
 			// handed to the setter.
-			return this.getValue();
+			return this.GetValue();
 		}
 
 		public virtual IQualifiedDouble Decrement(uint step)
 		{	// DecrementMethodで置き換え可能
 			bool substitute = false;
-			IQualifiedDouble value = this.getValue();
+			IQualifiedDouble value = this.GetValue();
 			if ((value.Resolution == 0) && (value.SignificantDigits == int.MaxValue))
 			{	// FullScaleModeのとき
 				this.setValue(this.stepper.FullScaleStepper.Decrement(value, step));
@@ -164,7 +164,7 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 			}
 
-			return this.getValue();
+			return this.GetValue();
 		}
 
 		public void SetScript(string text)
@@ -212,7 +212,7 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			// Takes the first candidate whose ToString equals the text exactly. If nothing
 			// matches, NotNumericInputException is thrown and no value is set.
-			foreach (IQualifiedDouble value in this.enumerating())
+			foreach (IQualifiedDouble value in this.GetCandidates())
 			{
 				if (script == value.ToString())
 				{
