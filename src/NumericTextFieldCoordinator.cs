@@ -828,8 +828,13 @@ namespace Agilent.BELDEREX.GuiModels
 		private void textField_ItemSelected(object sender, EventArgs e)
 		{
 			try {
+				// SetValue raises ValueChanged itself when it commits a new value; the pick of the
+				// value already shown is announced here.
+				bool shown = (textField.Text == currentValue) || (textField.Text == currentValueWithUnit);
 				SetValue(textField.Text, true);
-				onValueChanged(this, EventArgs.Empty);
+				if (shown) {
+					onValueChanged(this, EventArgs.Empty);
+				}
 				ClearMessage();
 			} catch {
 			}
@@ -894,11 +899,15 @@ namespace Agilent.BELDEREX.GuiModels
 					}
 				} else {
 					try {
-						// The candidate text already carries its unit. SetValue strips the unit
-						// and commits the value.
+						// The candidate text already carries its unit. SetValue strips the unit,
+						// commits the value and raises ValueChanged; the pick of the value already
+						// shown is announced here.
 						SetText(itemizer.SelectedItems[0].ToString());
+						bool shown = (textField.Text == currentValue) || (textField.Text == currentValueWithUnit);
 						SetValue(textField.Text, true);
-						onValueChanged(this, EventArgs.Empty);
+						if (shown) {
+							onValueChanged(this, EventArgs.Empty);
+						}
 						ClearMessage();
 					} catch {
 					}
