@@ -87,7 +87,16 @@ namespace Agilent.BELDEREX.GuiModels {
                     PaintFields(g, bounds);                        
                 }
                 else {
-                    base.Paint(g, bounds, source, rowNum, SelectBackBrush(backBrush, rowNum), SelectForeBrush(foreBrush), alignToRight);
+                    Brush back = SelectBackBrush(backBrush, rowNum);
+                    Brush fore = SelectForeBrush(foreBrush);
+                    base.Paint(g, bounds, source, rowNum, back, fore, alignToRight);
+                    // The brushes made for the selection or the current cell are disposed, not the grid's.
+                    if (back != backBrush) {
+                        back.Dispose();
+                    }
+                    if (fore != foreBrush) {
+                        fore.Dispose();
+                    }
                 }
             } finally {
                 EndUpdate();
@@ -95,7 +104,7 @@ namespace Agilent.BELDEREX.GuiModels {
         }
 
         private void PaintFields(Graphics g, Rectangle bounds) {
-            g.FillRectangle(new SolidBrush(SystemColors.Control), bounds.X, bounds.Y, bounds.Width, bounds.Height);
+            g.FillRectangle(SystemBrushes.Control, bounds.X, bounds.Y, bounds.Width, bounds.Height);
         }
 
         private Brush SelectBackBrush(Brush backBrush, int rowNum) {

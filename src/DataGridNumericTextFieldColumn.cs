@@ -109,7 +109,18 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				else
 				{
-					base.Paint(g, bounds, source, rowNum, SelectBackBrush(backBrush, rowNum), SelectForeBrush(foreBrush), alignToRight);
+					Brush back = SelectBackBrush(backBrush, rowNum);
+					Brush fore = SelectForeBrush(foreBrush);
+					base.Paint(g, bounds, source, rowNum, back, fore, alignToRight);
+					// The brushes made for the selection or the current cell are disposed, not the grid's.
+					if (back != backBrush)
+					{
+						back.Dispose();
+					}
+					if (fore != foreBrush)
+					{
+						fore.Dispose();
+					}
 				}
 			} 
 			finally
@@ -120,7 +131,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void PaintFields(System.Drawing.Graphics g, System.Drawing.Rectangle bounds)
 		{
-			g.FillRectangle(new SolidBrush(SystemColors.Control), bounds.X, bounds.Y, bounds.Width, bounds.Height);
+			g.FillRectangle(SystemBrushes.Control, bounds.X, bounds.Y, bounds.Width, bounds.Height);
 		}
 
 		/// <summary>

@@ -57,6 +57,8 @@ namespace Agilent.BELDEREX.GuiModels {
                 ) ;
             Rectangle destRect = new Rectangle(destPoint, image.Size) ;
             e.Graphics.DrawImage(image, destRect);
+            // The image list hands out a new copy on each read.
+            image.Dispose() ;
         }
 
         /// <summary>

@@ -263,6 +263,7 @@ namespace Agilent.BELDEREX.GuiModels
 			pen.Color=SystemColors.Window;
 			e.Graphics.DrawLine(pen, 0, 21, 17, 21);
 			e.Graphics.DrawLine(pen, 18, 0, 18, 21);
+			pen.Dispose();
 		}
 
 		private void AdjustKeypadButton(bool focused)

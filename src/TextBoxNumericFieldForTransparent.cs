@@ -88,6 +88,7 @@ namespace Agilent.BELDEREX.GuiModels
 			e.Graphics.DrawLine(pen, 0, 0, 17, 0);
 			pen.Color=SystemColors.ControlDarkDark;
 			e.Graphics.DrawLine(pen, 0, 1, 16, 1);
+			pen.Dispose();
 		}
 	}
 }

@@ -531,6 +531,7 @@ namespace Agilent.BELDEREX.GuiModels
 			pen.Color=SystemColors.Window;
 			args.Graphics.DrawLine(pen, 0, 21, 17, 21);		
 			args.Graphics.DrawLine(pen, 18, 0, 18, 21);
+			pen.Dispose();
 		}
 
 		/// <summary>
@@ -552,6 +553,7 @@ namespace Agilent.BELDEREX.GuiModels
 			args.Graphics.DrawLine(pen, 0, 21, gridBase.Width, 21);
 			pen.Color=SystemColors.ControlLight;
 			args.Graphics.DrawLine(pen, 1, 20, gridBase.Width, 20);
+			pen.Dispose();
 		}
 
 		/// <summary>

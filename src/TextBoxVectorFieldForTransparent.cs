@@ -71,6 +71,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 			pen.Color = SystemColors.ControlDarkDark;
 			args.Graphics.DrawLine(pen, 0, 1, 16, 1);
+			pen.Dispose();
 		}
 	}
 }

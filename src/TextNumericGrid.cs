@@ -2070,8 +2070,8 @@ using Agilent.BELDEREX.ManualModels;
 				}
 			}
 
-			graphics.DrawLine( new Pen( SystemColors.ControlLight ), new Point( 1, this.dataGrid.Height - 2 ), new Point( dataGrid.RowHeaderWidth + 1, this.dataGrid.Height - 2 ) );
-			graphics.DrawLine( new Pen( SystemColors.ControlLightLight ), new Point( 0, this.dataGrid.Height - 1 ), new Point( dataGrid.RowHeaderWidth + 1, this.dataGrid.Height - 1 ) );
+			graphics.DrawLine( SystemPens.ControlLight, new Point( 1, this.dataGrid.Height - 2 ), new Point( dataGrid.RowHeaderWidth + 1, this.dataGrid.Height - 2 ) );
+			graphics.DrawLine( SystemPens.ControlLightLight, new Point( 0, this.dataGrid.Height - 1 ), new Point( dataGrid.RowHeaderWidth + 1, this.dataGrid.Height - 1 ) );
 		}
 
 		/// <summary>
@@ -2085,8 +2085,8 @@ using Agilent.BELDEREX.ManualModels;
             DrawShadeSideLine( graphics, fillBounds, SystemColors.ControlDark );
             FillFace( graphics, fillBounds, SystemColors.Control );
 
-			graphics.DrawLine( new Pen( SystemColors.ControlDark ), 0, fillBounds.Y, 0, fillBounds.Y + fillBounds.Height );
-            graphics.DrawLine( new Pen( SystemColors.ControlDarkDark ), 1, fillBounds.Y, 1, fillBounds.Y + fillBounds.Height );
+			graphics.DrawLine( SystemPens.ControlDark, 0, fillBounds.Y, 0, fillBounds.Y + fillBounds.Height );
+            graphics.DrawLine( SystemPens.ControlDarkDark, 1, fillBounds.Y, 1, fillBounds.Y + fillBounds.Height );
         }
 		/// <summary>
 		/// Execute Column header's paint.
@@ -2150,7 +2150,9 @@ using Agilent.BELDEREX.ManualModels;
 		private void DrawColumnHeaderName( Graphics graphics, Rectangle drawBounds, int columnIndex )
 		{
 			string columnName = IsCreatableColumn( columnIndex ) ? lineCreatorSymbol : ( columnIndex + 1 ).ToString();
-			graphics.DrawString( columnName, dataGrid.HeaderFont, new SolidBrush( dataGrid.ForeColor ), drawBounds );
+			Brush brush = new SolidBrush( dataGrid.ForeColor );
+			graphics.DrawString( columnName, dataGrid.HeaderFont, brush, drawBounds );
+			brush.Dispose();
 		}
 		/// <summary>
 		/// Draw Row name.
@@ -2165,7 +2167,9 @@ using Agilent.BELDEREX.ManualModels;
 			// than the offset.
 			int aligningPosition = dataGrid.RowHeaderWidth - graphics.MeasureString( rowName, dataGrid.HeaderFont ).ToSize().Width;
 			drawBounds.X = drawBounds.Width > aligningPosition ? aligningPosition : drawBounds.X;
-			graphics.DrawString( rowName, dataGrid.HeaderFont, new SolidBrush( dataGrid.ForeColor ), drawBounds );
+			Brush brush = new SolidBrush( dataGrid.ForeColor );
+			graphics.DrawString( rowName, dataGrid.HeaderFont, brush, drawBounds );
+			brush.Dispose();
 		}
 
 		/// <summary>
@@ -2179,6 +2183,7 @@ using Agilent.BELDEREX.ManualModels;
 			Pen pen = new Pen( lineColor );
 			graphics.DrawLine( pen, fillBounds.X, fillBounds.Y, fillBounds.X + fillBounds.Width, fillBounds.Y );
 			graphics.DrawLine( pen, fillBounds.X, fillBounds.Y, fillBounds.X, fillBounds.Y + fillBounds.Height );
+			pen.Dispose();
 		}
 		/// <summary>
 		/// Entire paint process of shade-side line.
@@ -2191,6 +2196,7 @@ using Agilent.BELDEREX.ManualModels;
 			Pen pen = new Pen( lineColor );
 			graphics.DrawLine( pen, fillBounds.X + fillBounds.Width, fillBounds.Y, fillBounds.X + fillBounds.Width, fillBounds.Y + fillBounds.Height );
 			graphics.DrawLine( pen, fillBounds.X, fillBounds.Y + fillBounds.Height, fillBounds.X + fillBounds.Width, fillBounds.Y + fillBounds.Height );
+			pen.Dispose();
 		}
 		/// <summary>
 		/// Entire Upper process of fill.
@@ -2200,7 +2206,9 @@ using Agilent.BELDEREX.ManualModels;
 		/// <param name="fillColor">Fill color</param>
 		private void FillFace( Graphics graphics, Rectangle fillBounds, Color fillColor )
 		{
-			graphics.FillRectangle( new SolidBrush( fillColor ), fillBounds.X + 1, fillBounds.Y + 1, fillBounds.Width - 1, fillBounds.Height - 1 );
+			Brush brush = new SolidBrush( fillColor );
+			graphics.FillRectangle( brush, fillBounds.X + 1, fillBounds.Y + 1, fillBounds.Width - 1, fillBounds.Height - 1 );
+			brush.Dispose();
 		}
 
 
