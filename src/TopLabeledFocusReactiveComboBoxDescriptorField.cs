@@ -149,8 +149,12 @@ namespace Agilent.BELDEREX.GuiModels
             set
             {
                 // The cast throws InvalidCastException for any
-                // FocusReactiveComboBoxDescriptorField that is not the iconic subtype.
+                // FocusReactiveComboBoxDescriptorField that is not the iconic subtype. The new
+                // field takes the old one's place in the layout.
+                FocusReactiveIconicComboBoxDescriptorField old = this.field;
                 this.field = (FocusReactiveIconicComboBoxDescriptorField)value;
+                this.fieldBasePanel.Controls.Remove(old);
+                this.fieldBasePanel.Controls.Add(this.field);
             }
         }
 

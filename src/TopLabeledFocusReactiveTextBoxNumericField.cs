@@ -134,8 +134,12 @@ namespace Agilent.BELDEREX.GuiModels
             set
             {
                 // The cast throws InvalidCastException unless the value is a
-                // FocusReactiveIconicTextBoxNumericField.
+                // FocusReactiveIconicTextBoxNumericField. The new field takes the old one's place
+                // in the layout.
+                FocusReactiveIconicTextBoxNumericField old = this.field;
                 this.field = (FocusReactiveIconicTextBoxNumericField)value;
+                this.fieldBasePanel.Controls.Remove(old);
+                this.fieldBasePanel.Controls.Add(this.field);
             }
         }
 

@@ -93,10 +93,11 @@ namespace Agilent.BELDEREX.GuiModels {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public FocusReactiveTextBoxNumericField FocusReactiveField {
             get { return field; }
-            // Only the reference is replaced; the new field is not added to fieldBasePanel, so
-            // layout keeps showing the designer-created one.
+            // The new field takes the old one's place in fieldBasePanel.
             set {
+                fieldBasePanel.Controls.Remove(field);
                 field = value;
+                fieldBasePanel.Controls.Add(field);
             }
         }
 
