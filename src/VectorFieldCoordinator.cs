@@ -177,9 +177,11 @@ namespace Agilent.BELDEREX.GuiModels
 			{
 				return proxy;
 			}
-			// Setting a proxy does not unhook the previous one, and a null value throws here.
+			// Setting a proxy unhooks the previous one, and a null value throws here.
 			set
 			{
+				proxy.ValueChanged				-= new EventHandler(proxy_ValueChanged);
+				proxy.CandidatesChanged			-= new EventHandler(proxy_CandidatesChanged);
 				proxy = value;
 				proxy.ValueChanged				+= new EventHandler(proxy_ValueChanged);
 				proxy.CandidatesChanged			+= new EventHandler(proxy_CandidatesChanged);
