@@ -87,11 +87,16 @@ namespace Agilent.BELDEREX.GuiModels {
                     PaintFields(g, bounds);                        
                 }
                 else {
-                    Brush back = SelectBackBrush(backBrush, rowNum), fore = SelectForeBrush(foreBrush);
+                    Brush back = SelectBackBrush(backBrush, rowNum);
+                    Brush fore = SelectForeBrush(foreBrush);
                     base.Paint(g, bounds, source, rowNum, back, fore, alignToRight);
-                    // Only the brushes made here are disposed; the grid's own are left to it.
-                    if (back != backBrush) back.Dispose();
-                    if (fore != foreBrush) fore.Dispose();
+                    // The brushes made for the selection or the current cell are disposed, not the grid's.
+                    if (back != backBrush) {
+                        back.Dispose();
+                    }
+                    if (fore != foreBrush) {
+                        fore.Dispose();
+                    }
                 }
             } finally {
                 EndUpdate();
@@ -99,9 +104,7 @@ namespace Agilent.BELDEREX.GuiModels {
         }
 
         private void PaintFields(Graphics g, Rectangle bounds) {
-            using (Brush brush = new SolidBrush(SystemColors.Control)) {
-                g.FillRectangle(brush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
-            }
+            g.FillRectangle(SystemBrushes.Control, bounds.X, bounds.Y, bounds.Width, bounds.Height);
         }
 
         private Brush SelectBackBrush(Brush backBrush, int rowNum) {

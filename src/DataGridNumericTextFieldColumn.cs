@@ -99,7 +99,7 @@ namespace Agilent.BELDEREX.GuiModels
 				// Cells in the creative row or the creative column are filled with the control
 				// color and show no text. All other cells use the grid's painting with
 				// selection-aware brushes.
-				if (IsCreativeRow(rowNum))
+				if (IsCreativeRow(source, rowNum))
 				{
 					PaintFields(g, bounds);
 				} 
@@ -109,7 +109,18 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				else
 				{
-					base.Paint(g, bounds, source, rowNum, SelectBackBrush(backBrush, rowNum), SelectForeBrush(foreBrush), alignToRight);
+					Brush back = SelectBackBrush(backBrush, rowNum);
+					Brush fore = SelectForeBrush(foreBrush);
+					base.Paint(g, bounds, source, rowNum, back, fore, alignToRight);
+					// The brushes made for the selection or the current cell are disposed, not the grid's.
+					if (back != backBrush)
+					{
+						back.Dispose();
+					}
+					if (fore != foreBrush)
+					{
+						fore.Dispose();
+					}
 				}
 			} 
 			finally
@@ -120,7 +131,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void PaintFields(System.Drawing.Graphics g, System.Drawing.Rectangle bounds)
 		{
-			g.FillRectangle(new SolidBrush(SystemColors.Control), bounds.X, bounds.Y, bounds.Width, bounds.Height);
+			g.FillRectangle(SystemBrushes.Control, bounds.X, bounds.Y, bounds.Width, bounds.Height);
 		}
 
 		/// <summary>
@@ -155,16 +166,16 @@ namespace Agilent.BELDEREX.GuiModels
 			return (current.ColumnNumber == DataGridTableStyle.GridColumnStyles.IndexOf(this)) ? (dataGrid.CurrentCell.RowNumber == rowNum) : false;
 		}
 
-		private bool IsCreativeRow(int rowNum)
+		private bool IsCreativeRow(System.Windows.Forms.CurrencyManager source, int rowNum)
 		{
 			if (creativeRow.Invoke() == null)
 			{
 				return false;
 			}
 
-			// rowNum is used as an index into the creative row's own table, and the row found
-			// there is compared with Equals.
-			DataRow row = creativeRow.Invoke().Table.Rows[rowNum];
+			// rowNum indexes the grid's list, which may be a sorted or filtered view of the table,
+			// and the row shown there is compared with Equals.
+			DataRow row = ((DataRowView)source.List[rowNum]).Row;
 			return row.Equals(creativeRow.Invoke());
 		}
 
