@@ -59,7 +59,7 @@ namespace Agilent.BELDEREX.GuiModels
 			rotateRightDelegate = new RotateDelegate( RotateRight );
 			rotateLeftDelegate = new RotateDelegate( RotateLeft );
 			callback = new AsyncCallback( CallBack );
-			handlersMutex = new Mutex();
+			handlersMutex = new Semaphore( 1, 1 );
 			totalSteps = 0;
 			invoking = false;
 			disposed = false;
@@ -92,7 +92,7 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.ReleaseMutex();
+					handlersMutex.Release();
 				}
 			}
 
@@ -110,7 +110,7 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.ReleaseMutex();
+					handlersMutex.Release();
 				}
 			}
 		}
@@ -133,7 +133,7 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.ReleaseMutex();
+					handlersMutex.Release();
 				}
 			}
 
@@ -150,7 +150,7 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.ReleaseMutex();
+					handlersMutex.Release();
 				}
 			}
 		}
@@ -197,7 +197,7 @@ namespace Agilent.BELDEREX.GuiModels
 				if( handlersMutex.WaitOne( 0, false ) ) { CloseHandlersMutex(); }
 			}
 			catch( ObjectDisposedException ) {}
-			// The device thread that held the mutex has ended, which hands the mutex to this thread.
+			// Only a Mutex is abandoned; the semaphore, which no thread owns, never is.
 			catch( AbandonedMutexException ) { CloseHandlersMutex(); }
 			finally
 			{
@@ -215,7 +215,7 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			// RotateVal is one less than the number of detents turned, so a value of 0 counts as
 			// one step. Right turns add to the signed total and left turns subtract from it.
-			totalSteps += (int)( e.RotateVal + 1 );
+			Interlocked.Add( ref totalSteps, (int)( e.RotateVal + 1 ) );
 			InvokeRotateEvent();
 		}
 
@@ -223,7 +223,7 @@ namespace Agilent.BELDEREX.GuiModels
 		private
 		void keyControl_RotateLeft( object sender, KeyControlFiltered.RotateEventArgs e )
 		{
-			totalSteps -= (int)( e.RotateVal + 1 );
+			Interlocked.Add( ref totalSteps, -(int)( e.RotateVal + 1 ) );
 			InvokeRotateEvent();
 		}
 
@@ -239,8 +239,8 @@ namespace Agilent.BELDEREX.GuiModels
 		void InvokeRotateEvent()
 		{
 			// Only one dispatch runs at a time. Turns that arrive while a handler runs build up in
-			// totalSteps and go out together later. The mutex is held from here until CallBack
-			// releases it.
+			// totalSteps and go out together when it returns. The mutex, a semaphore so that CallBack
+			// may release it on the pool thread, is held from here until CallBack releases it.
 			if( ! invoking && handlersMutex.WaitOne( 0, false ) )
 			{
 				invoking = true;
@@ -265,7 +265,7 @@ namespace Agilent.BELDEREX.GuiModels
 						}
 						else
 						{
-							handlersMutex.ReleaseMutex();
+							handlersMutex.Release();
 						}
 					}
 				}
@@ -278,7 +278,7 @@ namespace Agilent.BELDEREX.GuiModels
 					}
 					else
 					{
-						handlersMutex.ReleaseMutex();
+						handlersMutex.Release();
 					}
 				}
 			}
@@ -288,24 +288,27 @@ namespace Agilent.BELDEREX.GuiModels
 		private
 		void RotateRight()
 		{
+			int steps = totalSteps;
 			if( onSteppedRight != null )
 			{
 				// The sign is known to be positive here, so the cast keeps the magnitude. The
-				// total is cleared only after the handlers return.
-				onSteppedRight( this, new StepEventArgs( (uint)totalSteps ) );
+				// steps delivered are taken off the total only after the handlers return, so
+				// turns made meanwhile stay in it.
+				onSteppedRight( this, new StepEventArgs( (uint)steps ) );
 			}
-			totalSteps = 0;
+			Interlocked.Add( ref totalSteps, -steps );
 		}
 
 		
 		private
 		void RotateLeft()
 		{
+			int steps = totalSteps;
 			if( onSteppedLeft != null )
 			{
-				onSteppedLeft( this, new StepEventArgs( (uint)( -totalSteps ) ) );
+				onSteppedLeft( this, new StepEventArgs( (uint)( -steps ) ) );
 			}
-			totalSteps = 0;
+			Interlocked.Add( ref totalSteps, -steps );
 		}
 
 		
@@ -328,9 +331,11 @@ namespace Agilent.BELDEREX.GuiModels
 
 			try
 			{
-				handlersMutex.ReleaseMutex();
+				handlersMutex.Release();
 			}
 			catch( ApplicationException ) {}
+			// Turns made while the handler ran go out now.
+			if( totalSteps != 0 ) { InvokeRotateEvent(); }
 		}
 
 		
@@ -362,7 +367,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private AsyncCallback callback;
 
-		private Mutex handlersMutex;
+		private Semaphore handlersMutex;
 
 		private int totalSteps;
 

@@ -33,6 +33,32 @@ namespace GuiModels.Tests {
     }
 
     [Fact]
+    public void RotaryKnobDeliversTurnsMadeWhileItsHandlerRunsAndLetsItGoAfterwards() {
+      using ( var form = Ui.Show() ) {
+        var knob = new RotaryKnob( form );
+        var steps = new List<uint>();
+        var entered = new ManualResetEventSlim();
+        var gate = new ManualResetEventSlim();
+        RotaryKnob.StepEventHandler right = ( s, e ) => { entered.Set(); gate.Wait( 5000 ); lock ( steps ) steps.Add( e.Step ); };
+        int pushed = 0;
+        knob.OnSteppedRight += right;
+        knob.OnClicked += ( s, e ) => Interlocked.Increment( ref pushed );
+        FrontPanel.TurnKnob( 1 );
+        Assert.True( entered.Wait( 5000 ) );
+        FrontPanel.TurnKnob( 2 ); // while the handler of the first turn runs
+        FrontPanel.PressKey( 1 ); // comes after that turn on the device's thread
+        Assert.True( Ui.PumpUntil( () => pushed == 1 ) );
+        gate.Set();
+        Assert.True( Ui.PumpUntil( () => { lock ( steps ) return steps.Count == 2; } ) );
+        Assert.Equal( new uint[] { 1, 2 }, steps );
+        var off = new Thread( () => knob.OnSteppedRight -= right ) { IsBackground = true };
+        off.Start();
+        Assert.True( off.Join( 2000 ) ); // a Mutex that the device's thread kept blocked this for good
+        knob.Dispose();
+      }
+    }
+
+    [Fact]
     public void StopKeyRaisesPressed() {
       using ( var form = Ui.Show() )
       using ( var stop = new StopButton( form ) ) {
