@@ -90,6 +90,11 @@ namespace Agilent.BELDEREX.GuiModels {
 
 		private void Notify() {
 			// Need to care thread safiness. GUI thread is used.
+			// A call already queued when ForceElapsed delivered the steps finds no timer, or a newer
+			// one that Store started and that has not fired yet; it leaves both alone.
+			if (this.timer == null || this.timer.Enabled) {
+				return;
+			}
 			this.timer.Elapsed -= new ElapsedEventHandler(this.timer_Elapsed);
 			this.timer.Dispose();
 			this.timer = null;
