@@ -84,8 +84,10 @@ namespace Agilent.BELDEREX.GuiModels
             // silently dropped.
             try
             {
-                EventWaitHandle.OpenExisting(eventName)
-                               .Set();
+                using (EventWaitHandle handle = EventWaitHandle.OpenExisting(eventName))
+                {
+                    handle.Set();
+                }
             }
             catch (Exception)
             { }

@@ -38,8 +38,8 @@ namespace Agilent.BELDEREX.GuiModels
 
             g.Clear(SystemColors.Control);
 
-            // The fonts, formats and brushes made here are created on every paint and are not
-            // disposed.
+            // The fonts, formats and brushes made here are created on every paint and disposed at
+            // its end.
             Font			kf = new Font("Tahoma",9);
             StringFormat	kp = new StringFormat();
 
@@ -61,6 +61,8 @@ namespace Agilent.BELDEREX.GuiModels
             xp.LineAlignment= StringAlignment.Near;
             SolidBrush		xb = new SolidBrush(Color.Green);
             g.DrawString(strGreen,bf,xb,this.ClientRectangle,xp);
+
+            kf.Dispose(); kp.Dispose(); bf.Dispose(); bp.Dispose(); bb.Dispose(); xp.Dispose(); xb.Dispose();
         }
 
 		/// <summary>
