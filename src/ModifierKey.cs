@@ -52,8 +52,8 @@ namespace Agilent.BELDEREX.GuiModels {
         private struct KeybdInput {
             #region Constants for byte-array conversion
             /// <summary>
-            /// The buffer is 24 bytes, laid out as the offsets below; bytes 20 to 23 stay zero. Its
-            /// length is passed to SendInput as the size of one input record.
+            /// The buffer is 24 bytes, laid out as the offsets below; bytes 20 to 23 stay zero. It is
+            /// not sent: SendInput takes the 28-byte record of KeybdInput.cs.
             /// </summary>
             private static readonly int numBytes = 24 ;
             private static readonly int indexType = 0 ;
