@@ -48,8 +48,10 @@ namespace Agilent.BELDEREX.GuiModels {
 			// FindForm can return null when the control is not on a form; the form handlers below
 			// are then not attached.
 			Form form = monitor.FindForm() ;
-			DetachInactivationHandling(form) ;
-			AttachInactivationHandling(form) ;
+			if (form != null) {
+				DetachInactivationHandling(form) ;
+				AttachInactivationHandling(form) ;
+			}
         }
 
         /// <summary>

@@ -40,5 +40,29 @@ namespace GuiModels.Tests {
         Assert.Equal( new[] { "on True", "off False" }, seen );
       }
     }
+
+    // A control in a drop-down (no form around it) gets a context menu too.
+    [Fact]
+    public void ContextMenuMonitorFollowsAMenuOfAControlOnNoForm() {
+      var context = new ContextMenu( new[] { new MenuItem( "Copy" ) } );
+      var box = new Panel { Size = new Size( 100, 60 ), ContextMenu = context };
+      var monitor = new ContextMenuMonitor( context );
+      var seen = new List<string>();
+      monitor.Activated += ( s, e ) => seen.Add( "on" );
+      monitor.Inactivated += ( s, e ) => seen.Add( "off" );
+      using ( var drop = new ToolStripDropDown { AutoClose = false } ) {
+        drop.Items.Add( new ToolStripControlHost( box ) );
+        drop.Show( new Point( 60, 60 ) );
+        Ui.Pump( 100 );
+        Assert.Null( box.FindForm() );
+        var copy = box.PointToScreen( new Point( 15, 12 ) );
+        var closed = new ManualResetEvent( false );
+        new Thread( () => { Thread.Sleep( 300 ); Ui.Click( copy ); if ( !closed.WaitOne( 1000 ) ) Ui.Click( Point.Empty ); } ).Start();
+        context.Show( box, new Point( 5, 5 ) );
+        closed.Set();
+        Ui.Pump( 100 );
+        Assert.Equal( new[] { "on", "off" }, seen );
+      }
+    }
   }
 }
