@@ -127,8 +127,9 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			base.OnHandleCreated(e);
 
-			// The unfocused layout is applied on handle creation, whatever FocusReactive holds.
-			SetUnfocusedLocation();
+			// The layout of FocusReactive is applied on handle creation, so a style set before then
+			// stands.
+			SetFocusedStyle(this.focusReactiveStyle);
 		}
 		#endregion
 

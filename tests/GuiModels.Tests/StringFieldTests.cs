@@ -215,6 +215,21 @@ namespace GuiModels.Tests {
       }
     }
 
+    // A host pins the editor in view while building its form, before any handle exists.
+    [Fact]
+    public void FrozenFocusedFieldShowsItsEditorFromTheStart() {
+      var model = new Model();
+      var reactive = new FocusReactiveTextBoxStringField { FocusReactive = FocusReactiveControl.FocusReactiveStyle.FrozenFocused };
+      var field = reactive.FocusedField;
+      using ( var form = Host( field.Coordinator, model, null, null, reactive ) ) {
+        Assert.Equal( Point.Empty, field.Location );
+        Edit( field, "two" );
+        Click( form.Controls["other"] );
+        Assert.Equal( new[] { "two" }, model.Sets );
+        Assert.Equal( Point.Empty, field.Location );
+      }
+    }
+
     // The host's menu command (Save, Run...) validates the field being edited, which keeps the focus.
     [Theory]
     [InlineData( false )]
