@@ -1016,9 +1016,9 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		private void AllocateBuffer()
 		{
-			// With a previous selection, the buffer is exactly that path plus two nulls, so
-			// "C:\a.txt" gives nMaxFile 10 and the box opens pre-filled. CDN_SELCHANGE grows the
-			// buffer when more room is needed.
+			// With a previous selection, the buffer holds that path padded with nulls to
+			// defaultBufferSize, so the box opens pre-filled and a longer name typed into it still
+			// fits. CDN_SELCHANGE grows the buffer when more room is needed.
 			if (GetFileName() != string.Empty)
 			{
 				AllocateFilePathsBuffer(setup, GetFileName());
@@ -1080,7 +1080,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <param name="filePath">The file path of the file to which the system will open property.</param>
 		private void AllocateFilePathsBuffer(OPENFILENAME target, string filePath)
 		{
-			string buffer = filePath + "\0" + "\0";
+			string buffer = (filePath + "\0" + "\0").PadRight(defaultBufferSize, '\0');
 
 			target.lpstrFile = Marshal.StringToBSTR(buffer);
 			target.nMaxFile = (uint)buffer.Length;
