@@ -43,7 +43,11 @@ namespace Agilent.BELDEREX.GuiModels
 				stringRectangle = new Rectangle(stringRectangle.Location, new Size(stringRectangle.Width - (this.Image.Width + this.textIconMargin), stringRectangle.Height));
 			}
 
-			e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), stringRectangle, GetFormat());
+			using (SolidBrush brush = new SolidBrush(this.ForeColor))
+			using (StringFormat format = GetFormat())
+			{
+				e.Graphics.DrawString(this.Text, this.Font, brush, stringRectangle, format);
+			}
 		}
 
 		/// <summary>
