@@ -133,6 +133,7 @@ namespace Agilent.BELDEREX.GuiModels
 			this.parent.Controls.Remove(this.textBox);
 			this.parent.Controls.Remove(this.numTextBox);
 			// revoke event handler registration.
+			this.listView.Scrolled -= new EventHandler(listView_Scrolled);
 			this.textBox.Validating -= new CancelEventHandler(textBox_Validating);
 			this.textBox.Validated -= new EventHandler(textBox_Validated);
 			this.textBox.KeyPress -= new KeyPressEventHandler(textBox_KeyPress);
