@@ -50,10 +50,11 @@ namespace GuiModels.Tests {
       var seen = new List<string>();
       monitor.Activated += ( s, e ) => seen.Add( "on" );
       monitor.Inactivated += ( s, e ) => seen.Add( "off" );
-      using ( var drop = new ToolStripDropDown { AutoClose = false } ) {
-        drop.Items.Add( new ToolStripControlHost( box ) );
-        drop.Show( new Point( 60, 60 ) );
-        Ui.Pump( 100 );
+      var drop = new ToolStripDropDown { AutoClose = false };
+      drop.Items.Add( new ToolStripControlHost( box ) );
+      drop.Show( new Point( 60, 60 ) );
+      Ui.Pump( 100 );
+      try {
         Assert.Null( box.FindForm() );
         var copy = box.PointToScreen( new Point( 15, 12 ) );
         var closed = new ManualResetEvent( false );
@@ -62,6 +63,8 @@ namespace GuiModels.Tests {
         closed.Set();
         Ui.Pump( 100 );
         Assert.Equal( new[] { "on", "off" }, seen );
+      } finally {
+        drop.Close();   // not disposed: Mono keeps a closed drop-down as its keyboard capture until the next click in a loop
       }
     }
   }
