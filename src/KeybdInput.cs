@@ -6,7 +6,7 @@ namespace Agilent.BELDEREX.GuiModels {
   /// first).
   /// </summary>
   public struct KeybdInput {
-    static readonly int type = 1;
+    static readonly int type = Input_Keyboard;
         
     struct KeyboardInputData {
       public short KeyCode;
@@ -84,11 +84,11 @@ namespace Agilent.BELDEREX.GuiModels {
       bytes[ 14 ] = ( (Byte) ( ( kbdData.Time >> 16 ) & 0xFF ) );
       bytes[ 15 ] = ( (Byte) ( ( kbdData.Time >> 24 ) & 0xFF ) );
       // ExtraInfo occupies only the four bytes 16 to 19.
-      Int32 tempInteger = kbdData.ExtraInfo.ToInt32();
-      bytes[ 16 ] = ( (Byte) ( ( tempInteger >> 0 ) & 0xFF ) );
-      bytes[ 17 ] = ( (Byte) ( ( tempInteger >> 8 ) & 0xFF ) );
-      bytes[ 18 ] = ( (Byte) ( ( tempInteger >> 16 ) & 0xFF ) );
-      bytes[ 19 ] = ( (Byte) ( ( tempInteger >> 24 ) & 0xFF ) );
+      Int32 extraInfo = kbdData.ExtraInfo.ToInt32();
+      bytes[ 16 ] = ( (Byte) ( ( extraInfo >> 0 ) & 0xFF ) );
+      bytes[ 17 ] = ( (Byte) ( ( extraInfo >> 8 ) & 0xFF ) );
+      bytes[ 18 ] = ( (Byte) ( ( extraInfo >> 16 ) & 0xFF ) );
+      bytes[ 19 ] = ( (Byte) ( ( extraInfo >> 24 ) & 0xFF ) );
       bytes[ 20 ] = 0;
       bytes[ 21 ] = 0;
       bytes[ 22 ] = 0;

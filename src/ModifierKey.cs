@@ -2,8 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Button = System.Windows.Forms.Button;
-using Color = System.Drawing.SystemColors;
-using Space = System.BitConverter;
+using System.Drawing;
 
 namespace Agilent.BELDEREX.GuiModels {
     /// <summary>
@@ -73,13 +72,13 @@ namespace Agilent.BELDEREX.GuiModels {
 
             public byte[] ToByteArray() {
                 byte[] bytes = new byte[numBytes] ;
-                Array.Copy(Space.GetBytes(Type), 0, bytes, indexType, sizeof(uint)) ;
-                Array.Copy(Space.GetBytes(KeyCode), 0, bytes, indexKeyCode, sizeof(short)) ;
-                Array.Copy(Space.GetBytes(KeyScan), 0, bytes, indexKeyScan, sizeof(short)) ;
-                Array.Copy(Space.GetBytes(Flag), 0, bytes, indexFlag, sizeof(uint)) ;
-                Array.Copy(Space.GetBytes(Timestamp), 0, bytes, indexTimestamp, sizeof(uint)) ;
+                Array.Copy(BitConverter.GetBytes(Type), 0, bytes, indexType, sizeof(uint)) ;
+                Array.Copy(BitConverter.GetBytes(KeyCode), 0, bytes, indexKeyCode, sizeof(short)) ;
+                Array.Copy(BitConverter.GetBytes(KeyScan), 0, bytes, indexKeyScan, sizeof(short)) ;
+                Array.Copy(BitConverter.GetBytes(Flag), 0, bytes, indexFlag, sizeof(uint)) ;
+                Array.Copy(BitConverter.GetBytes(Timestamp), 0, bytes, indexTimestamp, sizeof(uint)) ;
                 // Only 32 bits of the extra-info pointer are copied into the buffer.
-                Array.Copy(Space.GetBytes(ExtraInfo.ToInt32()), 0, bytes, indexExtraInfo, sizeof(uint)) ;
+                Array.Copy(BitConverter.GetBytes(ExtraInfo.ToInt32()), 0, bytes, indexExtraInfo, sizeof(uint)) ;
                 return bytes ;
             }
         }
@@ -89,8 +88,7 @@ namespace Agilent.BELDEREX.GuiModels {
             fixed (byte* pInput = bytes) {
                 // SendInput returns the number of events inserted. Zero means the key was not
                 // sent, and the callers then leave the pressed state unchanged.
-                uint ret = SendInput(1, pInput, bytes.Length) ;
-                return ret ;
+                return SendInput(1, pInput, bytes.Length) ;
             }
         }
 
@@ -161,13 +159,12 @@ namespace Agilent.BELDEREX.GuiModels {
         private void KeyPush() {
             if (!pressed) {
                 input.KeyCode = keyCode ;
-                input.Flag = 0 ;
+                input.Flag = GuiModels.KeybdInput.KeyEvent_KeyDown ;
                 input.ExtraInfo = GetMessageExtraInfo() ;
-                uint ret = SendKeyCode() ;
-                if (ret > 0) {
+                if (SendKeyCode() > 0) {
                     pressed = true ;
-                    BackColor = Color.ControlDarkDark ;
-                    ForeColor = Color.ControlLightLight ;
+                    BackColor = SystemColors.ControlDarkDark ;
+                    ForeColor = SystemColors.ControlLightLight ;
                 }
             }
         }
@@ -175,14 +172,13 @@ namespace Agilent.BELDEREX.GuiModels {
         private void KeyRelease() {
             if (pressed) {
                 input.KeyCode = keyCode ;
-                // Flag 2 marks this input as a key release, in contrast to the 0 used by KeyPush.
-                input.Flag = 2 ;
+                // KeyEvent_KeyUp marks this input as a key release, in contrast to the KeyEvent_KeyDown used by KeyPush.
+                input.Flag = GuiModels.KeybdInput.KeyEvent_KeyUp ;
                 input.ExtraInfo = GetMessageExtraInfo() ;
-                uint ret = SendKeyCode() ;
-                if (ret > 0) {
+                if (SendKeyCode() > 0) {
                     pressed = false ;
-                    BackColor = Color.Window ;
-                    ForeColor = Color.ControlText ;
+                    BackColor = SystemColors.Window ;
+                    ForeColor = SystemColors.ControlText ;
                 }
             }
         }
