@@ -59,7 +59,7 @@ namespace Agilent.BELDEREX.GuiModels
 			rotateRightDelegate = new RotateDelegate( RotateRight );
 			rotateLeftDelegate = new RotateDelegate( RotateLeft );
 			callback = new AsyncCallback( CallBack );
-			handlersMutex = new Semaphore( 1, 1 );
+			handlersSemaphore = new Semaphore( 1, 1 );
 			totalSteps = 0;
 			invoking = false;
 			disposed = false;
@@ -76,7 +76,7 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			add
 			{
-				handlersMutex.WaitOne();
+				handlersSemaphore.WaitOne();
 				try
 				{
 					// The hardware event is hooked only for the first subscriber. The step count
@@ -92,13 +92,13 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.Release();
+					handlersSemaphore.Release();
 				}
 			}
 
 			remove
 			{
-				handlersMutex.WaitOne();
+				handlersSemaphore.WaitOne();
 				try
 				{
 					onSteppedRight -= value;
@@ -110,7 +110,7 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.Release();
+					handlersSemaphore.Release();
 				}
 			}
 		}
@@ -120,7 +120,7 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			add
 			{
-				handlersMutex.WaitOne();
+				handlersSemaphore.WaitOne();
 				try
 				{
 					if( onSteppedLeft == null )
@@ -133,13 +133,13 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.Release();
+					handlersSemaphore.Release();
 				}
 			}
 
 			remove
 			{
-				handlersMutex.WaitOne();
+				handlersSemaphore.WaitOne();
 				try
 				{
 					onSteppedLeft -= value;
@@ -150,7 +150,7 @@ namespace Agilent.BELDEREX.GuiModels
 				}
 				finally
 				{
-					handlersMutex.Release();
+					handlersSemaphore.Release();
 				}
 			}
 		}
@@ -161,7 +161,7 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			add
 			{
-				// Unlike the rotate events, this one is not guarded by handlersMutex.
+				// Unlike the rotate events, this one is not guarded by handlersSemaphore.
 				if( onClicked == null )
 				{
 					keyControl.OnButton1Pressed += new KeyControlFiltered.ButtonEventHandler( keyControl_Button1Pressed );
@@ -192,13 +192,13 @@ namespace Agilent.BELDEREX.GuiModels
 
 			try
 			{
-				// Closes the mutex now only if no dispatch holds it; otherwise the running
+				// Closes the semaphore now only if no dispatch holds it; otherwise the running
 				// dispatch closes it when it ends.
-				if( handlersMutex.WaitOne( 0, false ) ) { CloseHandlersMutex(); }
+				if( handlersSemaphore.WaitOne( 0, false ) ) { CloseHandlersSemaphore(); }
 			}
 			catch( ObjectDisposedException ) {}
 			// Only a Mutex is abandoned; the semaphore, which no thread owns, never is.
-			catch( AbandonedMutexException ) { CloseHandlersMutex(); }
+			catch( AbandonedMutexException ) { CloseHandlersSemaphore(); }
 			finally
 			{
 				disposed = true;
@@ -239,9 +239,9 @@ namespace Agilent.BELDEREX.GuiModels
 		void InvokeRotateEvent()
 		{
 			// Only one dispatch runs at a time. Turns that arrive while a handler runs build up in
-			// totalSteps and go out together when it returns. The mutex, a semaphore so that CallBack
-			// may release it on the pool thread, is held from here until CallBack releases it.
-			if( ! invoking && handlersMutex.WaitOne( 0, false ) )
+			// totalSteps and go out together when it returns. The semaphore (so that CallBack
+			// may release it on the pool thread) is held from here until CallBack releases it.
+			if( ! invoking && handlersSemaphore.WaitOne( 0, false ) )
 			{
 				invoking = true;
 				try
@@ -257,15 +257,15 @@ namespace Agilent.BELDEREX.GuiModels
 					else
 					{
 						// Net rotation is zero (for example 3 right then 3 left), so nothing is
-						// raised and the mutex is handed back at once.
+						// raised and the semaphore is handed back at once.
 						invoking = false;
 						if( disposed )
 						{
-							CloseHandlersMutex();
+							CloseHandlersSemaphore();
 						}
 						else
 						{
-							handlersMutex.Release();
+							handlersSemaphore.Release();
 						}
 					}
 				}
@@ -274,11 +274,11 @@ namespace Agilent.BELDEREX.GuiModels
 					invoking = false;
 					if( disposed )
 					{
-						CloseHandlersMutex();
+						CloseHandlersSemaphore();
 					}
 					else
 					{
-						handlersMutex.Release();
+						handlersSemaphore.Release();
 					}
 				}
 			}
@@ -316,22 +316,22 @@ namespace Agilent.BELDEREX.GuiModels
 		void CallBack( IAsyncResult asyncResult )
 		{
 			// Works for either direction, since the delegate is recovered from the async result.
-			RotateDelegate rotateRightDelegate = (RotateDelegate)
+			RotateDelegate rotateDelegate = (RotateDelegate)
 				( (System.Runtime.Remoting.Messaging.AsyncResult)asyncResult ).AsyncDelegate;
-			rotateRightDelegate.EndInvoke( asyncResult );
+			rotateDelegate.EndInvoke( asyncResult );
 
-			// If Dispose ran while the handler was busy, it could not take the mutex, so the mutex
+			// If Dispose ran while the handler was busy, it could not take the semaphore, so the semaphore
 			// is closed here instead.
 			invoking = false;
 			if( disposed )
 			{
-				CloseHandlersMutex();
+				CloseHandlersSemaphore();
 				return;
 			}
 
 			try
 			{
-				handlersMutex.Release();
+				handlersSemaphore.Release();
 			}
 			catch( ApplicationException ) {}
 			// Turns made while the handler ran go out now.
@@ -340,10 +340,10 @@ namespace Agilent.BELDEREX.GuiModels
 
 		
 		private
-		void CloseHandlersMutex()
+		void CloseHandlersSemaphore()
 		{
 			onSteppedRight = onSteppedLeft = null;
-			handlersMutex.Close();
+			handlersSemaphore.Close();
 		}
 
 		#endregion
@@ -367,7 +367,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private AsyncCallback callback;
 
-		private Semaphore handlersMutex;
+		private Semaphore handlersSemaphore;
 
 		private int totalSteps;
 
