@@ -247,13 +247,3 @@ namespace Agilent.BELDEREX.GuiModels
 		#endregion
 	}
 }
-
-namespace NumericKeyPad
-{
-	/// <summary>
-	/// Gives the namespace that TrioKey imports a member, so its using directive resolves.
-	/// </summary>
-	internal static class NamespaceMarker
-	{
-	}
-}

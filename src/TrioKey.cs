@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
-using NumericKeyPad;
 
 namespace Agilent.BELDEREX.GuiModels
 {
@@ -40,29 +39,29 @@ namespace Agilent.BELDEREX.GuiModels
 
             // The fonts, formats and brushes made here are created on every paint and disposed at
             // its end.
-            Font			kf = new Font("Tahoma",9);
-            StringFormat	kp = new StringFormat();
+            Font			mainFont = new Font("Tahoma",9);
+            StringFormat	mainFormat = new StringFormat();
 
-            kp.Alignment	= StringAlignment.Center;
-            kp.LineAlignment= StringAlignment.Far;
-            g.DrawString(strMain,kf,SystemBrushes.ControlText,this.ClientRectangle,kp);
+            mainFormat.Alignment	= StringAlignment.Center;
+            mainFormat.LineAlignment= StringAlignment.Far;
+            g.DrawString(strMain,mainFont,SystemBrushes.ControlText,this.ClientRectangle,mainFormat);
 
-            Font			bf = new Font("Tahoma",9,FontStyle.Bold);
-            StringFormat	bp = new StringFormat();
+            Font			boldFont = new Font("Tahoma",9,FontStyle.Bold);
+            StringFormat	blueFormat = new StringFormat();
 
-            bp.Alignment	= StringAlignment.Near;
-            bp.LineAlignment= StringAlignment.Near;
-            SolidBrush		bb = new SolidBrush(Color.DeepSkyBlue);
-            g.DrawString(strBlue,bf,bb,this.ClientRectangle,bp);
+            blueFormat.Alignment	= StringAlignment.Near;
+            blueFormat.LineAlignment= StringAlignment.Near;
+            SolidBrush		blueBrush = new SolidBrush(Color.DeepSkyBlue);
+            g.DrawString(strBlue,boldFont,blueBrush,this.ClientRectangle,blueFormat);
 
-            StringFormat	xp = new StringFormat();
+            StringFormat	greenFormat = new StringFormat();
 
-            xp.Alignment	= StringAlignment.Far;
-            xp.LineAlignment= StringAlignment.Near;
-            SolidBrush		xb = new SolidBrush(Color.Green);
-            g.DrawString(strGreen,bf,xb,this.ClientRectangle,xp);
+            greenFormat.Alignment	= StringAlignment.Far;
+            greenFormat.LineAlignment= StringAlignment.Near;
+            SolidBrush		greenBrush = new SolidBrush(Color.Green);
+            g.DrawString(strGreen,boldFont,greenBrush,this.ClientRectangle,greenFormat);
 
-            kf.Dispose(); kp.Dispose(); bf.Dispose(); bp.Dispose(); bb.Dispose(); xp.Dispose(); xb.Dispose();
+            mainFont.Dispose(); mainFormat.Dispose(); boldFont.Dispose(); blueFormat.Dispose(); blueBrush.Dispose(); greenFormat.Dispose(); greenBrush.Dispose();
         }
 
 		/// <summary>
