@@ -177,14 +177,11 @@ namespace Agilent.BELDEREX.GuiModels
         {
             this.ticks.Clear();
 
-            // Offset is zero, so each tick rectangle's corner sits on the frame's tick point.
-            int offset = 0;
-
             for(int i = 0; i < this.frame.Ticks.Count; ++i)
             {
                 PointF tick = this.frame.Ticks[i];
 
-                this.ticks.Add(new RectangleF(new PointF(tick.X - offset, tick.Y - offset), 
+                this.ticks.Add(new RectangleF(new PointF(tick.X, tick.Y), 
                                               new SizeF(tickRadius, tickRadius)));
             }
 

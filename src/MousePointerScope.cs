@@ -84,11 +84,11 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		protected void SetTargetsVisible()
 		{
-			foreach(Control i in this.targets) i.Visible = true;
+			foreach(Control target in this.targets) target.Visible = true;
 		}
 		protected void SetTargetsInvisible()
 		{
-			foreach(Control i in this.targets) i.Visible = false;
+			foreach(Control target in this.targets) target.Visible = false;
 		}
 
 		#region event handlers

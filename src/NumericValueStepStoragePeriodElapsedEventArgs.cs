@@ -3,7 +3,7 @@ using System;
 namespace Agilent.BELDEREX.GuiModels
 {
     /// <summary>
-    /// Provides data for the StepStoragePeriodElapsed event.
+    /// Provides data for the StoragePeriodElapsed event.
     /// </summary>
     public class NumericValueStepStoragePeriodElapsedEventArgs : EventArgs
     {

@@ -38,7 +38,7 @@ namespace Agilent.BELDEREX.GuiModels
 		protected override void OnSizeChanged(EventArgs e)
 		{
             // make sure the handle exists before posting the call
-            var x = this.Handle;
+            var handle = this.Handle;
 			this.BeginInvoke(new OnSizeChangedDelegate(this.MyOnSizeChanged), new object[] { e });
 		}
 

@@ -255,7 +255,7 @@ namespace Agilent.BELDEREX.GuiModels
 		}
 
 		private const int minimumInterval = 1;
-		private const int maximumInterval = 2147483647;
+		private const int maximumInterval = int.MaxValue;
 
 		#endregion
 	}

@@ -393,7 +393,7 @@ namespace Agilent.BELDEREX.GuiModels {
 		}
 
 		/// <summary>
-		/// Button3のKeyControlイベントを登録する
+		/// Button3～Button9のKeyControlイベントを登録する
 		/// </summary>
 		public void SetkeyControlEvent() {
 			// keyControlのイベントに各ボタンのイベントを設定する。
@@ -407,7 +407,7 @@ namespace Agilent.BELDEREX.GuiModels {
 		}
 
 		/// <summary>
-		/// Button3のKeyControlイベントを登録解除する
+		/// Button3～Button9のKeyControlイベントを登録解除する
 		/// </summary>
 		public void RemovekeyControlEvent() {
 			// keyControlのイベントから各ボタンのイベントを削除する。
