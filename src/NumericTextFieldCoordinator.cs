@@ -13,7 +13,7 @@ namespace Agilent.BELDEREX.GuiModels
 	/// </summary>
 	public class NumericTextFieldCoordinator : FieldCoordinator, INumericTextFieldCoordinator, ITextFieldCoordinator, IKeypadCoordinator
 	{
-		private class DefatulInterceptor : INumericTextFieldInterceptor
+		private class DefaultInterceptor : INumericTextFieldInterceptor
 		{
 			public void Intercept(string sourceText, string destinationText, bool fieldFocused, string valueText, double value, ITextField target) {}
 		}
@@ -118,7 +118,7 @@ namespace Agilent.BELDEREX.GuiModels
 			proxy = new NumericProxy();
 			currentValue = string.Empty;
 			currentValueWithUnit = string.Empty;
-			interceptor = new DefatulInterceptor();
+			interceptor = new DefaultInterceptor();
 			mouseWheelStepStorage = new DefaultMouseWheelStorage();
 			mouseWheelStepStorage.StoragePeriodElapsed += new NumericValueStepStoragePeriodElapsedEventHandler(mouseWheelStepStorage_StoragePeriodElapsed);
 			itemizer = new ItemizerBase();
@@ -222,7 +222,7 @@ namespace Agilent.BELDEREX.GuiModels
 		INumericTextFieldInterceptor INumericTextFieldCoordinator.Interceptor
 		{
 			get { return interceptor; }
-			set { interceptor = (value == null) ? new DefatulInterceptor() : value; }
+			set { interceptor = (value == null) ? new DefaultInterceptor() : value; }
 		}
 
 		INumericValueStepStorage INumericTextFieldCoordinator.MouseWheelStepStorage
@@ -847,9 +847,9 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void textField_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			// Escape (27) discards the typing and restores the last committed value without its
+			// Escape discards the typing and restores the last committed value without its
 			// unit.
-			if ((Convert.ToInt32(e.KeyChar)) == 27) // ESC
+			if (e.KeyChar == (char)Keys.Escape)
 			{
 				SetText(currentValue);
 				textField.Highlight();

@@ -10,7 +10,7 @@ namespace Agilent.BELDEREX.GuiModels {
     /// sizing is driven by the widths of the indent panels.
     /// </summary>
     public class TopLabeledFocusReactiveTextBoxNumericPolarityField : MouseBehaviorRoutedUserControl, IIndentedControl, IFocusReactiveControl {
-        private PolarityFieldCoordinator polarityFiedlCoordinator;
+        private PolarityFieldCoordinator polarityFieldCoordinator;
         private IContainer components;
         private Panel fieldIndentPanel;
         private Panel labelIndentPanel;
@@ -30,11 +30,11 @@ namespace Agilent.BELDEREX.GuiModels {
             InitializeComponent();
             // Must run after InitializeComponent, because the coordinator binds to the button and
             // image list created there.
-            polarityFiedlCoordinator = new PolarityFieldCoordinator(
+            polarityFieldCoordinator = new PolarityFieldCoordinator(
                 buttonPolarity, imageListPolarity);
         }
 
-        // ---- TextBoxNumericField events ----
+        // ---- FocusReactiveTextBoxNumericField events ----
 
         public event EventHandler Reacting {
             // Subscriptions are forwarded, so handlers live on the inner field; replacing
@@ -64,9 +64,9 @@ namespace Agilent.BELDEREX.GuiModels {
                 // Label width is the panel width minus the button width and 18 more pixels; with a
                 // 78-wide panel and 16-wide button the label gets 44, matching the button's x
                 // position.
-                int buttonNum = 18;
+                int buttonRightMargin = 18;
                 labelBasePanel.Size = value;
-                label.Size = new Size(value.Width - (buttonPolarity.Width + buttonNum), value.Height);
+                label.Size = new Size(value.Width - (buttonPolarity.Width + buttonRightMargin), value.Height);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Agilent.BELDEREX.GuiModels {
 
         public IPolarityFieldCoordinator PolarityCoordinator {
             get {
-                return polarityFiedlCoordinator;
+                return polarityFieldCoordinator;
             }
         }
 

@@ -49,7 +49,7 @@ namespace Agilent.BELDEREX.GuiModels
 			this.field.MouseWheel			+= new MouseEventHandler(SelectCandidates);
 			this.field.ItemSelected			+= new EventHandler(field_ItemSelected);
 			this.field.TextChanged			+= new EventHandler(field_TextChanged);
-			this.field.ButtonClick			+= new EventHandler(field_KeypabButtonClick);
+			this.field.ButtonClick			+= new EventHandler(field_KeypadButtonClick);
 			this.field.GridButtonClick		+= new EventHandler(field_GridButtonClick);
 
 			// A default proxy with no-op setters and empty candidates, so the field works before a
@@ -335,12 +335,12 @@ namespace Agilent.BELDEREX.GuiModels
 		private string[] GetStringedCandidates()
 		{
 			IDescriptorSet			candidates = proxy.GetValues();
-			string[]				style = new string[candidates.Count];
-            for (int c=0;c<style.Length;c++)
+			string[]				names = new string[candidates.Count];
+            for (int c=0;c<names.Length;c++)
 			{
-				style[c]									= candidates[c].Name;
+				names[c]									= candidates[c].Name;
 			}
-			return style;
+			return names;
 		}
 
 		/// <summary>
@@ -484,7 +484,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// The keypad is modal; KeypadOpen and KeypadClosed bracket the dialog, and the typed text
 		/// is validated after it closes.
 		/// </summary>
-		private void field_KeypabButtonClick(object sender,EventArgs args)
+		private void field_KeypadButtonClick(object sender,EventArgs args)
 		{
 			keypad.ParentField						= field;
 			onKeypadOpen(this,EventArgs.Empty);
