@@ -39,61 +39,61 @@ namespace Agilent.BELDEREX.GuiModels
             //if specification value is infinity ore NaN, it does'nt support this exapmle.
             if (!Double.IsInfinity(value) && !Double.IsNaN(value))
             {
-                double plus;
-                double decimalValue, index;
+                double powerOfTen;
+                double mantissa, exponent;
                 
                 // From zero, stepping starts at 1e-18.
                 if (value == 0.0)
                 {
-                    index = MIN_DIGITS; //-18
-                    plus = Math.Pow(10, index);
-                    decimalValue = 1.0;
+                    exponent = MIN_DIGITS; //-18
+                    powerOfTen = Math.Pow(10, exponent);
+                    mantissa = 1.0;
                 }
                 else
                 {
-                    index = DecimalConverter.CalcExponent(value);
-                    plus = System.Math.Pow(10, (double)index);
-                    decimalValue = System.Math.Abs(value) / plus; //get a mantissa.
+                    exponent = DecimalConverter.CalcExponent(value);
+                    powerOfTen = System.Math.Pow(10, exponent);
+                    mantissa = System.Math.Abs(value) / powerOfTen; //get a mantissa.
 
                     // The 1.9 and 4.9 thresholds treat mantissas slightly below 2 or 5 as already
                     // on that step. For positive values, 1 becomes 2, 2 becomes 5 and 5 becomes
                     // 10.
-                    if (decimalValue < 1.9)
+                    if (mantissa < 1.9)
                     {
                         if (qd.Value >= 0)
                         {
-                            decimalValue = 2;
+                            mantissa = 2;
                         }
-                        else if (index > MIN_DIGITS)
+                        else if (exponent > MIN_DIGITS)
                         {
-                            decimalValue = 5;
-                            plus = Math.Pow(10, index - 1);
+                            mantissa = 5;
+                            powerOfTen = Math.Pow(10, exponent - 1);
                         }
                         else
                         {
-                            decimalValue = 0;
-                            plus = Math.Pow(10, 0);
+                            mantissa = 0;
+                            powerOfTen = Math.Pow(10, 0);
                         }
                     }
-                    else if (decimalValue >= 1.9 && decimalValue < 4.9)
+                    else if (mantissa >= 1.9 && mantissa < 4.9)
                     {
-                        decimalValue = (qd.Value < 0) ? 1 : 5;
+                        mantissa = (qd.Value < 0) ? 1 : 5;
                     }
-                    else if (decimalValue >= 4.9)
+                    else if (mantissa >= 4.9)
                     {
                         if (qd.Value >= 0)
                         {
-                            decimalValue = 1;
-                            plus = Math.Pow(10, index + 1);
+                            mantissa = 1;
+                            powerOfTen = Math.Pow(10, exponent + 1);
                         }
                         else
                         {
-                            decimalValue = 2;
+                            mantissa = 2;
                         }
                     }
                 }
 
-                value = decimalValue * plus;
+                value = mantissa * powerOfTen;
                 // The sign of the input is kept, so a negative value moves toward zero rather than
                 // changing sign.
                 qd.Value = (qd.Value < 0.0) ? -value : value;
@@ -119,64 +119,64 @@ namespace Agilent.BELDEREX.GuiModels
             //if specification value is infinity ore NaN, it does'nt support this exapmle.
             if(!Double.IsInfinity(value) && !Double.IsNaN(value))
             {
-                double plus;
-                double decimalValue, index;
+                double powerOfTen;
+                double mantissa, exponent;
                 
                 if (value == 0.0)
                 {
-                    index = MIN_DIGITS; //-18
-                    plus = Math.Pow(10, index);
-                    decimalValue = 1.0;
+                    exponent = MIN_DIGITS; //-18
+                    powerOfTen = Math.Pow(10, exponent);
+                    mantissa = 1.0;
                 }
                 else
                 {
-                    index = DecimalConverter.CalcExponent(value);
-                    plus = System.Math.Pow(10, (double)index);
-                    decimalValue = System.Math.Abs(value) / plus; //get a mantissa.
+                    exponent = DecimalConverter.CalcExponent(value);
+                    powerOfTen = System.Math.Pow(10, exponent);
+                    mantissa = System.Math.Abs(value) / powerOfTen; //get a mantissa.
 
                     // Mirror of Increment: for positive values 5 becomes 2, 2 becomes 1 and 1
                     // becomes 0.5 of its decade.
-                    if (decimalValue >= 4.9)
+                    if (mantissa >= 4.9)
                     {
                         if (qd.Value >= 0)
                         {
-                            decimalValue = 2;
+                            mantissa = 2;
                         }
                         else
                         {
-                            decimalValue = 1;
-                            plus = Math.Pow(10, index + 1);
+                            mantissa = 1;
+                            powerOfTen = Math.Pow(10, exponent + 1);
                         }
                     }
-                    else if (decimalValue >= 1.9 && decimalValue < 4.9)
+                    else if (mantissa >= 1.9 && mantissa < 4.9)
                     {
-                        decimalValue = (qd.Value < 0) ? 5 : 1;
+                        mantissa = (qd.Value < 0) ? 5 : 1;
                     }
-                    else if (decimalValue < 1.9)
+                    else if (mantissa < 1.9)
                     {
                         if (qd.Value >= 0)
                         {
                             // At the lowest exponent a positive value drops to zero instead of
                             // going below 1e-18.
-                            if (index > MIN_DIGITS)
+                            if (exponent > MIN_DIGITS)
                             {
-                                decimalValue = 5;
-                                plus = Math.Pow(10, index - 1);
+                                mantissa = 5;
+                                powerOfTen = Math.Pow(10, exponent - 1);
                             }
                             else
                             {
-                                decimalValue = 0;
-                                plus = Math.Pow(10, 0);
+                                mantissa = 0;
+                                powerOfTen = Math.Pow(10, 0);
                             }
                         }
                         else
                         {
-                            decimalValue = 2;
+                            mantissa = 2;
                         }
                     }
                 }
                 
-                value = decimalValue * plus;
+                value = mantissa * powerOfTen;
                 // Zero uses <= so it steps down to -1e-18.
                 qd.Value = (qd.Value <= 0.0) ? -value : value;
             }

@@ -64,12 +64,12 @@ namespace Agilent.BELDEREX.GuiModels
 
             if (qd.Value != 0.0 && !Double.IsInfinity(qd.Value) && !Double.IsNaN(qd.Value))
             {
-                double roundPosition = DecimalConverter.CalcExponent(qd.Value);
+                int roundPosition = DecimalConverter.CalcExponent(qd.Value);
                 // Digits are capped at 16 because a double holds no more.
                 int significantDigits = qd.SignificantDigits > 16 ? 16 : qd.SignificantDigits;
                 // For 123.4 with 4 digits, the exponent is 2 and the resolution is 10^(2+1-4) =
                 // 0.1.
-                resolution = System.Math.Pow(10, (int)roundPosition + 1 - significantDigits);
+                resolution = System.Math.Pow(10, roundPosition + 1 - significantDigits);
             }
 
             return (qd.Resolution >= resolution) ? qd.Resolution : resolution;
@@ -88,7 +88,7 @@ namespace Agilent.BELDEREX.GuiModels
 
             if (qd.Value != 0.0 && !Double.IsInfinity(qd.Value) && !Double.IsNaN(qd.Value))
             {
-                double roundPosition = DecimalConverter.CalcExponent(qd.Value);
+                int roundPosition = DecimalConverter.CalcExponent(qd.Value);
 
                 // The step is based on at most 3 significant digits, e.g. 1234 steps by 10.
                 if (significantDigits > 3)
@@ -96,7 +96,7 @@ namespace Agilent.BELDEREX.GuiModels
                     significantDigits = 3;
                 }
 
-                resolution = System.Math.Pow(10, (int)roundPosition + 1 - significantDigits);
+                resolution = System.Math.Pow(10, roundPosition + 1 - significantDigits);
             }
 
             // Works on a clone, so the input is left unchanged.
