@@ -213,9 +213,9 @@ namespace Agilent.BELDEREX.GuiModels {
 
         private bool IsExpandSelectionKey(Keys keyData) {
             // True for Shift+Up or Shift+Down whatever other modifiers are held.
-            return ((Int32) keyData & (Int32) Keys.Modifiers & (Int32) Keys.Shift) == (Int32) Keys.Shift  
+            return (keyData & Keys.Modifiers & Keys.Shift) == Keys.Shift  
                     && (keyData & Keys.KeyCode) == Keys.Up
-                || ((Int32) keyData & (Int32) Keys.Modifiers & (Int32) Keys.Shift) == (Int32) Keys.Shift 
+                || (keyData & Keys.Modifiers & Keys.Shift) == Keys.Shift 
                     && (keyData & Keys.KeyCode) == Keys.Down;
         }
 

@@ -16,7 +16,7 @@ namespace Agilent.BELDEREX.GuiModels {
 
     public FocusReactiveTextBoxNumericField() : base( new TextBoxNumericField() ) {
 
-      TextBoxNumericField field = (TextBoxNumericField) FocusedField;
+      TextBoxNumericField field = FocusedField;
 
       field.Enter += new EventHandler( FocusReactiveTextBoxNumericField_Enter );
 
@@ -80,11 +80,9 @@ namespace Agilent.BELDEREX.GuiModels {
     /// </summary>
     private void TryCommitting( object sender, EventArgs args ) {
 
-      TextBoxNumericField field = (TextBoxNumericField) FocusedControl;
-
       try {
 
-        field.Coordinator.ValidateFieldWithoutReport();
+        FocusedField.Coordinator.ValidateFieldWithoutReport();
 
       }
       catch( NlsException ) {
