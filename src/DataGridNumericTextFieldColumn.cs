@@ -11,15 +11,15 @@ namespace Agilent.BELDEREX.GuiModels
 	public class DataGridNumericTextFieldColumn : DataGridTextBoxColumn
 	{
 		/// <summary>
-		/// Represents a method to get the current column.
+		/// Represents a method to get the creator column, or null.
 		/// </summary>
-		/// <returns>The current column.</returns>
+		/// <returns>The creator column, or null.</returns>
 		public delegate DataColumn GetCreativeColumn();
 
 		/// <summary>
-		/// Represents a method to get the current row.
+		/// Represents a method to get the creator row, or null.
 		/// </summary>
-		/// <returns>The current row.</returns>
+		/// <returns>The creator row, or null.</returns>
 		public delegate DataRow GetCreativeRow();
 
 		private TextBoxNumericField textField;
@@ -31,9 +31,9 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <summary>
 		/// Initialized a new instance of the <c>DataGridNumericTextFieldColumn</c> class with the specified parameters.
 		/// </summary>
-		/// <param name="textField">The <c>TextBoxNumericField</c> paints current column.</param>
-		/// <param name="creativeColumn">The method which returns current column.</param>
-		/// <param name="creativeRow">The method which returns current row.</param>
+		/// <param name="textField">The shared <c>TextBoxNumericField</c> that edits the cells of this column.</param>
+		/// <param name="creativeColumn">The method which returns the creator column.</param>
+		/// <param name="creativeRow">The method which returns the creator row.</param>
 		public DataGridNumericTextFieldColumn(TextBoxNumericField textField, GetCreativeColumn creativeColumn, GetCreativeRow creativeRow)
 		{
 			AssertNotNull(textField);

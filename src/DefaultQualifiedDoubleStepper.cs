@@ -30,8 +30,8 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		/// <param name="value">The base value.</param>
 		/// <param name="step">The step size.</param>
-		/// <param name="rounded"><c>false</c> is set when the value got overflows and
-		/// is fixed, which means that the returning value is the same as the given one.</param>
+		/// <param name="rounded"><c>true</c> when the value was first rounded to the significant
+		/// digits of the step, <c>false</c> when it was stepped by its own resolution.</param>
 		/// <returns>An incremented value.</returns>
 		public
 		IQualifiedDouble Increment( IQualifiedDouble value, uint step, out bool rounded )
@@ -47,8 +47,8 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		/// <param name="value">The base value.</param>
 		/// <param name="step">The step size.</param>
-		/// <param name="rounded"><c>false</c> is set when the value got overflows and
-		/// is fixed, which means that the returning value is the same as the given one.</param>
+		/// <param name="rounded"><c>true</c> when the value was first rounded to the significant
+		/// digits of the step, <c>false</c> when it was stepped by its own resolution.</param>
 		/// <returns>A decremented value.</returns>
 		public
 		IQualifiedDouble Decrement( IQualifiedDouble value, uint step, out bool rounded )

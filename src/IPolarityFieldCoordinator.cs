@@ -3,7 +3,8 @@ using System;
 namespace Agilent.BELDEREX.GuiModels
 {
 	/// <summary>
-	/// Raised when the polarity changes; AssertValueChange raises the change notification.
+	/// A polarity button cycling through its images. PolarityChanged is raised when it is clicked;
+	/// AssertValueChange repaints it from the proxy's value.
 	/// </summary>
 	public interface IPolarityFieldCoordinator
 	{

@@ -17,8 +17,8 @@ namespace Agilent.BELDEREX.GuiModels
         public const int GridDataLimitSize = 10000;
         
         /// <summary>
-        /// The grid is fixed for the lifetime of the coordinator; its events are subscribed once in
-        /// the constructor and never detached.
+        /// The grid is fixed for the lifetime of the coordinator; its events are subscribed in the
+        /// constructor, and only RowChange and ColumnChange are detached while Load and Minimize run.
         /// </summary>
         private ITextNumericGrid grid;
         private IVectorProxy proxy;

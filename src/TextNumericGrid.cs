@@ -402,7 +402,7 @@ using Agilent.BELDEREX.ManualModels;
 
 		#region Implement Interface
 
-		#region TextTextGrid Member
+		#region ITextGrid Member
 
 		/// <summary>
 		/// IT-M Editor current cell changing event.
@@ -885,8 +885,8 @@ using Agilent.BELDEREX.ManualModels;
         /// <returns></returns>
         private DataGridNumericTextFieldColumn CreateStyle( string mappingName )
 		{
-			// The style receives the creator getters, which presumably let the column tell the
-			// creator row and column apart.
+			// The style receives the creator getters, so the column paints the creator row and
+			// column blank.
 			return new DataGridNumericTextFieldColumn(
 				currentField, 
 				new DataGridNumericTextFieldColumn.GetCreativeColumn( GetCreativeColumn ), 
