@@ -49,11 +49,11 @@ namespace Agilent.BELDEREX.GuiModels {
 					if(dsc != null){ SetValue(dsc); onValueChanged(this, EventArgs.Empty); }
 					else{
 						try{ SetScript(selectionField.Text); onValueChanged(this, EventArgs.Empty); }
-						catch(NotCandidateInputException notCndIpt){
+						catch(NotCandidateInputException notCandidate){
 							// With no candidates, unmatched input is reverted silently instead of
 							// being reported.
 							if(candidates.Count == 0) selectionField.Text = currentValue;
-							else{ NotifyMessage(notCndIpt); throw notCndIpt; }
+							else{ NotifyMessage(notCandidate); throw notCandidate; }
 						}
 					}
 				}
@@ -70,9 +70,9 @@ namespace Agilent.BELDEREX.GuiModels {
 					if(dsc != null){ SetValueForValidating(dsc); onValueChanged(this, EventArgs.Empty); }
 					else{
 						try{ SetScriptForValidating(selectionField.Text); onValueChanged(this, EventArgs.Empty); }
-						catch(NotCandidateInputException notCndIpt){
+						catch(NotCandidateInputException notCandidate){
 							if(candidates.Count == 0) selectionField.Text = currentValue;
-							else{ SetValidationError(notCndIpt); throw notCndIpt; }
+							else{ SetValidationError(notCandidate); throw notCandidate; }
 						}
 					}
 				}
@@ -97,13 +97,13 @@ namespace Agilent.BELDEREX.GuiModels {
 
 			protected void SetScript(string text){
 				try{ proxy.SetScript(text); UpdateFieldText(); }
-				catch(NotCandidateInputException notCndIpt){ throw notCndIpt; }
+				catch(NotCandidateInputException notCandidate){ throw notCandidate; }
 				catch(NlsException e){ NotifyMessage(e); throw e; }
 				catch(Exception e){ NotifyMessage(e); throw e; }
 			}
 			protected void SetScriptForValidating(string text){
 				try{ proxy.SetScript(text); UpdateFieldTextForValidating(); }
-				catch(NotCandidateInputException notCndIpt){ throw notCndIpt; }
+				catch(NotCandidateInputException notCandidate){ throw notCandidate; }
 				catch(NlsException e){ SetValidationError(e); throw e; }
 				catch(Exception e){ SetValidationError(e); throw e; }
 			}

@@ -53,8 +53,7 @@ namespace Agilent.BELDEREX.GuiModels
 
         private void InvokeSetText(string text)
         {
-            object[] parameters = new object[] { text };
-            this.Invoke(new SettingTextMethod(SetText), parameters);
+            this.Invoke(new SettingTextMethod(SetText), new object[] { text });
         }
         #endregion
 

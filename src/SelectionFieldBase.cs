@@ -154,47 +154,35 @@ namespace Agilent.BELDEREX.GuiModels {
     protected virtual void SetItems(object[] items){}
     protected virtual void SetSelectedIndex(int index){}
     protected virtual void SetSelectionStart(int index){}
-    protected virtual void SetSelectionLength(int index){}
+    protected virtual void SetSelectionLength(int length){}
     protected virtual void SetHighlight(){}
     protected virtual void SetDrawMode(DrawMode mode){}
     // Invoked by the non-main thread.
     private void InvokeSetText(string text){
-      object[] obj = new object[1];
-      obj[0] = text;
       // Invoke blocks until the handle's thread has run SetText. Called from that thread, it runs
       // at once.
-      Invoke(new SettingTextMethod(SetText),obj);
+      Invoke(new SettingTextMethod(SetText), new object[] { text });
     }
     private bool InvokeFocus(){
       return (bool)Invoke(new FocusingMethod(FocusField));
     }
     private void InvokeSetItems(object[] items){
-      object[] obj = new object[1];
-      obj[0] = items;
-      Invoke(new SettingItemsMethod(SetItems),obj);
+      Invoke(new SettingItemsMethod(SetItems), new object[] { items });
     }
     private void InvokeSetSelectedIndex(int index){
-      object[] obj = new object[1];
-      obj[0] = index;
-      Invoke(new SettingIntegerMethod(SetSelectedIndex),obj);
+      Invoke(new SettingIntegerMethod(SetSelectedIndex), new object[] { index });
     }
     private void InvokeSetSelectionStart(int index){
-      object[] obj = new object[1];
-      obj[0] = index;
-      Invoke(new SettingIntegerMethod(SetSelectionStart),obj);
+      Invoke(new SettingIntegerMethod(SetSelectionStart), new object[] { index });
     }
-    private void InvokeSetSelectionLength(int index){
-      object[] obj = new object[1];
-      obj[0] = index;
-      Invoke(new SettingIntegerMethod(SetSelectionLength),obj);
+    private void InvokeSetSelectionLength(int length){
+      Invoke(new SettingIntegerMethod(SetSelectionLength), new object[] { length });
     }
     private void InvokeSetHighlight(){
       Invoke(new SelectingAllMethod(SetHighlight));
     }
     private void InvokeSetDrawMode(DrawMode mode){
-      object[] obj = new object[1];
-      obj[0] = mode;
-      Invoke(new SettingDrawModeMethod(SetDrawMode),obj);
+      Invoke(new SettingDrawModeMethod(SetDrawMode), new object[] { mode });
     }
     /// <summary>
     /// Default no-op handlers, one overload per delegate type used above.

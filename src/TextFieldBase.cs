@@ -259,8 +259,7 @@ namespace Agilent.BELDEREX.GuiModels
         /// </summary>
         private void InvokeSetText(string text)
         {
-            object[] parameters = new object[] { text };
-            this.Invoke(new SettingTextMethod(SetText), parameters);
+            this.Invoke(new SettingTextMethod(SetText), new object[] { text });
         }
 
         private void InvokeSetHighlight()
