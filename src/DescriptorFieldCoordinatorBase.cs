@@ -220,9 +220,9 @@ namespace Agilent.BELDEREX.GuiModels {
 			}
 
 			private void selectionField_KeyPress(object sender, KeyPressEventArgs e) {
-				// 27 is the Escape character. It restores the last committed text, and marking it
-				// handled keeps the control from acting on the key too.
-				if (e.KeyChar == 27) { selectionField.Text = currentValue; selectionField.Highlight(); e.Handled = true; }
+				// Escape restores the last committed text, and marking it handled keeps the control
+				// from acting on the key too.
+				if (e.KeyChar == (char)Keys.Escape) { selectionField.Text = currentValue; selectionField.Highlight(); e.Handled = true; }
 			}
 
 			protected void Value_Changed(object sender, EventArgs e){

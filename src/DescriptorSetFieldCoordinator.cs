@@ -126,9 +126,6 @@ namespace Agilent.BELDEREX.GuiModels {
 			protected override void Item_Selected(object sender, EventArgs e) {
 				if(itemizer.SelectedItems != null && itemizer.SelectedItems.Length > 0){
 					IDescriptor dsc = (IDescriptor)itemizer.SelectedItems[0];
-					// The one-item set is built but not used, because validation re-parses the
-					// text.
-					DescriptorSet dscSet = new DescriptorSet();	dscSet.Add(dsc);
 					selectionField.Text = dsc.ToString();
 					ValidateValue(this, new CancelEventArgs());
 				}

@@ -412,10 +412,6 @@ public class DescriptorSetTextFieldCoordinator:FieldCoordinator,IDescriptorSetFi
 			// Only the first selection is used; the cast throws if the itemizer holds something
 			// other than an IDescriptor.
 			IDescriptor dsc = (IDescriptor) this.itemizer.SelectedItems[0];
-			// setValue is filled but never passed on; the value comes from selectedItems through
-			// ValidateValue.
-			DescriptorSet setValue =new DescriptorSet();
-			setValue.Add(dsc);
 			this.textField.Text = dsc.ToString();
 			this.selectedItems = new object[1]{dsc};
 			this.ValidateValue();

@@ -84,7 +84,7 @@ namespace Agilent.BELDEREX.GuiModels
 		#endregion
 
 
-		#region IStringFieldCoordinator Member
+		#region IStringSelectionFieldCoordinator Member
 
 		IStringProxy IStringSelectionFieldCoordinator.Proxy
 		{
@@ -545,7 +545,7 @@ namespace Agilent.BELDEREX.GuiModels
 		void selectionField_KeyPress( object sender, KeyPressEventArgs e )
 		{
 			// Escape reverts to the last committed value instead of passing the key on.
-			if( e.KeyChar == 0x1B ) /* ESC */
+			if( e.KeyChar == (char)Keys.Escape )
 			{
 				selectionField.Text = currentValue;
 				selectionField.Highlight();
