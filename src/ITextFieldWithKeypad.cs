@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Agilent.BELDEREX.GuiModels
 {
     /// <summary>
-    /// A text field that also raises ButtonClick, presumably from its keypad button.
+    /// A text field that also raises ButtonClick when its keypad button is clicked.
     /// </summary>
     public interface ITextFieldWithKeypad : ITextField
     {

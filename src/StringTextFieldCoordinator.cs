@@ -218,8 +218,7 @@ namespace Agilent.BELDEREX.GuiModels
         /// <param name="e"></param>
         protected override void OnRotaryKnobSteppedRight(object sender, RotaryKnob.StepEventArgs e)
         {
-            // MoveCursol keeps its spelling because it is a member of ITextField.
-            textField.MoveCursol((int)e.Step);
+                        textField.MoveCursol((int)e.Step);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ namespace Agilent.BELDEREX.GuiModels
 {
 	/// <summary>
 	/// Field to input descriptor, in a form of text box with keypad button.
-	/// Keypad button displays a menu of candidates.
 	/// </summary>
 	public class TextBoxDescriptorField : TextBoxField
 	{

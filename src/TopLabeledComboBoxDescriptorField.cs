@@ -71,7 +71,7 @@ namespace Agilent.BELDEREX.GuiModels
 		private System.ComponentModel.IContainer components;
 		#endregion Fields
 
-		#region IIndentedControlContainer members --------------------------
+		#region IIndentedControl members --------------------------
 		int[] IIndentedControl.Indents { get { return GetIndents(); } }
 		System.Windows.Forms.Control IIndentedControl.Control { get { return this; } }
 		void IIndentedControl.SetIndents(int[] indents)
@@ -86,7 +86,7 @@ namespace Agilent.BELDEREX.GuiModels
 			if (indents.Length > 0) SetIndent(indents[0]);
 			if (indents.Length > 1) SetFieldIndent(indents[1]);
 		}
-		#endregion IIndentedControlContainer members
+		#endregion IIndentedControl members
 
 		#region Custom members ---------------------------------------------
 		private Int32[] GetIndents()
