@@ -42,12 +42,12 @@ namespace Agilent.BELDEREX.GuiModels {
 			AttachInactivationHandling(menu) ;
 			// SourceControl is assumed to be non-null here, because FindForm is called on it
 			// without a check.
-			Control monitor = menu.SourceControl ;
-			DetachInactivationHandling(monitor) ;
-			AttachInactivationHandling(monitor) ;
+			Control sourceControl = menu.SourceControl ;
+			DetachInactivationHandling(sourceControl) ;
+			AttachInactivationHandling(sourceControl) ;
 			// FindForm can return null when the control is not on a form; the form handlers below
 			// are then not attached.
-			Form form = monitor.FindForm() ;
+			Form form = sourceControl.FindForm() ;
 			if (form != null) {
 				DetachInactivationHandling(form) ;
 				AttachInactivationHandling(form) ;

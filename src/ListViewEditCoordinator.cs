@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Agilent.BELDEREX.DataModels;
-using Rectangle = System.Drawing.Rectangle;
 
 namespace Agilent.BELDEREX.GuiModels
 {
@@ -47,7 +46,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// Index into listView.Items of the cell being edited, or -1 when no edit is in progress;
 		/// column follows the same rule.
 		/// </summary>
-		private int raw;
+		private int row;
 		private int column;
 		private TextBoxStringField textBox;
 		private string titleText;
@@ -72,7 +71,7 @@ namespace Agilent.BELDEREX.GuiModels
 			if(!parent.Contains(listView)) throw new ArgumentException();
 			this.parent = parent;
 			this.listView = listView;
-			this.raw = -1;
+			this.row = -1;
 			this.column = -1;
 			this.listView.Scrolled += new EventHandler(listView_Scrolled);
 			this.titleText = string.Empty;
@@ -177,19 +176,18 @@ namespace Agilent.BELDEREX.GuiModels
 		public void EndEdit()
 		{
 			this.CancelEdit();
-			this.raw = -1;
+			this.row = -1;
 			this.column = -1;
 		}
 
-		public void BeginEdit(int raw, int column)
+		public void BeginEdit(int row, int column)
 		{
-			if(raw < 0 || raw >= this.listView.Items.Count || column < 0 || column >= this.listView.Columns.Count)
+			if(row < 0 || row >= this.listView.Items.Count || column < 0 || column >= this.listView.Columns.Count)
 				throw new ArgumentException();
-			this.raw = raw;
+			this.row = row;
 			this.column = column;
 
-			Rectangle place = this.listView.Items[raw].Bounds;
-			int start = place.X;
+			int start = this.listView.Items[row].Bounds.X;
 			// Sums the widths of the columns before the target, stopping when a column would reach
 			// the right edge. With X 0, columns 100 and 80 and a view width of 150, column 2
 			// starts at 100.
@@ -200,17 +198,17 @@ namespace Agilent.BELDEREX.GuiModels
 				start += this.listView.Columns[i].Width;
 			}
 			{
-				this.textBox.Location = this.listView.Location + new System.Drawing.Size(start, this.listView.Items[raw].Bounds.Y);
+				this.textBox.Location = this.listView.Location + new System.Drawing.Size(start, this.listView.Items[row].Bounds.Y);
 				// Clips the box to the visible part: a 120-wide column starting at 100 in a
 				// 150-wide view gets width 50.
 				this.textBox.Width = ( (start + this.listView.Columns[column].Width) < this.listView.Width )
 					? this.listView.Columns[column].Width
 					: this.listView.Width - start;
 				this.textBox.SetFont(new System.Drawing.Font("Tahoma", 12));
-				this.textBox.Height = this.listView.Items[raw].Bounds.Height;
+				this.textBox.Height = this.listView.Items[row].Bounds.Height;
 				// Kept so CancelEdit can put the original text back.
-				this.editText = this.listView.Items[raw].SubItems[column].Text.ToString();
-				this.textBox.Text = this.listView.Items[raw].SubItems[column].Text;
+				this.editText = this.listView.Items[row].SubItems[column].Text.ToString();
+				this.textBox.Text = this.listView.Items[row].SubItems[column].Text;
 				this.textBox.Visible = true;
 				this.textBox.SelectAll();
 				this.textBox.Focus();
@@ -239,15 +237,15 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		private void textBox_Validating(object sender, CancelEventArgs e)
 		{
-			LabelEditEventArgs args = new LabelEditEventArgs(this.raw, this.textBox.Text);
+			LabelEditEventArgs args = new LabelEditEventArgs(this.row, this.textBox.Text);
 			this.afterEdit(this, args);
-			if(this.raw >= 0 || this.column >= 0)
+			if(this.row >= 0 || this.column >= 0)
 			{
 				if(args.CancelEdit)
 				{
 					// The proxy has already written the new text into the cell; put the old one back.
-					this.listView.Items[this.raw].SubItems[this.column].Text = this.editText;
-					this.textBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
+					this.listView.Items[this.row].SubItems[this.column].Text = this.editText;
+					this.textBox.Text = this.listView.Items[this.row].SubItems[this.column].Text;
 					e.Cancel = true;
 				}
 			}
@@ -258,11 +256,11 @@ namespace Agilent.BELDEREX.GuiModels
 		/// </summary>
 		private void textBox_Validated(object sender, EventArgs e) 
 		{
-			if(this.raw >= 0 || this.column >= 0)
+			if(this.row >= 0 || this.column >= 0)
 			{
-				if(this.raw < this.listView.Items.Count)
+				if(this.row < this.listView.Items.Count)
 				{
-					this.listView.Items[this.raw].SubItems[this.column].Text = this.textBox.Text;
+					this.listView.Items[this.row].SubItems[this.column].Text = this.textBox.Text;
 				}
 			}
 			this.textBox.Visible = false;
@@ -277,9 +275,9 @@ namespace Agilent.BELDEREX.GuiModels
 				this.listView.Focus();
 				e.Handled = true;
 			}
-			else if( e.KeyChar ==  27)
+			else if( e.KeyChar == (char)Keys.Escape)
 			{
-				this.textBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
+				this.textBox.Text = this.listView.Items[this.row].SubItems[this.column].Text;
 				// Restores the cell's current text. If that text is empty, the box stays visible
 				// after focus moves away; otherwise it is hidden.
 				if(this.textBox.Text == string.Empty) 
@@ -322,15 +320,14 @@ namespace Agilent.BELDEREX.GuiModels
 		/// Places the numeric box the same way BeginEdit places the text box, but does not raise
 		/// BeforeEdit.
 		/// </summary>
-		public void BeginCountEdit(int raw, int column)
+		public void BeginCountEdit(int row, int column)
 		{
-			if(raw < 0 || raw >= this.listView.Items.Count || column < 0 || column >= this.listView.Columns.Count)
+			if(row < 0 || row >= this.listView.Items.Count || column < 0 || column >= this.listView.Columns.Count)
 				throw new ArgumentException();
-			this.raw = raw;
+			this.row = row;
 			this.column = column;
 
-			Rectangle place = this.listView.Items[raw].Bounds;
-			int start = place.X;
+			int start = this.listView.Items[row].Bounds.X;
 			for(int i=0; i<column; i++)
 			{
 				if( (start + this.listView.Columns[i].Width) >= this.listView.Width )
@@ -339,14 +336,14 @@ namespace Agilent.BELDEREX.GuiModels
 			}
 			
 			{
-				this.numTextBox.Location = this.listView.Location + new System.Drawing.Size(start, this.listView.Items[raw].Bounds.Y);
+				this.numTextBox.Location = this.listView.Location + new System.Drawing.Size(start, this.listView.Items[row].Bounds.Y);
 				this.numTextBox.Width = ( (start + this.listView.Columns[column].Width) < this.listView.Width )
 					? this.listView.Columns[column].Width
 					: this.listView.Width - start;
 				this.numTextBox.SetFont(new System.Drawing.Font("Tahoma", 12));
-				this.numTextBox.Height = this.listView.Items[raw].Bounds.Height;
-				this.editNum = this.listView.Items[raw].SubItems[column].Text.ToString();
-				this.numTextBox.Text = this.listView.Items[raw].SubItems[column].Text;
+				this.numTextBox.Height = this.listView.Items[row].Bounds.Height;
+				this.editNum = this.listView.Items[row].SubItems[column].Text.ToString();
+				this.numTextBox.Text = this.listView.Items[row].SubItems[column].Text;
 				this.numTextBox.Visible = true;
 				this.numTextBox.SelectAll();
 				this.numTextBox.Focus();
@@ -357,15 +354,15 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void numTextBox_Validating(object sender, CancelEventArgs e)
 		{
-			LabelEditEventArgs args = new LabelEditEventArgs(this.raw, this.numTextBox.Text);
+			LabelEditEventArgs args = new LabelEditEventArgs(this.row, this.numTextBox.Text);
 			this.afterCountEdit(this, args);
-			if(this.raw >= 0 || this.column >= 0)
+			if(this.row >= 0 || this.column >= 0)
 			{
 				if(args.CancelEdit)
 				{
 					// The proxy has already written the new count into the cell; put the old one back.
-					this.listView.Items[this.raw].SubItems[this.column].Text = this.editNum;
-					this.numTextBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
+					this.listView.Items[this.row].SubItems[this.column].Text = this.editNum;
+					this.numTextBox.Text = this.listView.Items[this.row].SubItems[this.column].Text;
 					e.Cancel = true;
 				}
 			}
@@ -373,11 +370,11 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void numTextBox_Validated(object sender, EventArgs e) 
 		{
-			if(this.raw >= 0 || this.column >= 0)
+			if(this.row >= 0 || this.column >= 0)
 			{
-				if(this.raw < this.listView.Items.Count)
+				if(this.row < this.listView.Items.Count)
 				{
-					this.listView.Items[this.raw].SubItems[this.column].Text = this.numTextBox.Text;
+					this.listView.Items[this.row].SubItems[this.column].Text = this.numTextBox.Text;
 				}
 			}
 			this.numTextBox.Visible = false;
@@ -394,9 +391,9 @@ namespace Agilent.BELDEREX.GuiModels
 				this.listView.Focus();
 				e.Handled = true;
 			}
-			else if( e.KeyChar ==  27)
+			else if( e.KeyChar == (char)Keys.Escape)
 			{
-				this.numTextBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
+				this.numTextBox.Text = this.listView.Items[this.row].SubItems[this.column].Text;
 				this.listView.Focus();
 				this.numTextBox.Visible = false;
 				e.Handled = true;
@@ -442,13 +439,13 @@ namespace Agilent.BELDEREX.GuiModels
 		{
 			if(this.textBox.Visible)
 			{
-				this.textBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
+				this.textBox.Text = this.listView.Items[this.row].SubItems[this.column].Text;
 				this.listView.Focus();
 				this.textBox.Visible = false;
 			}
 			else if(this.numTextBox.Visible)
 			{
-				this.numTextBox.Text = this.listView.Items[this.raw].SubItems[this.column].Text;
+				this.numTextBox.Text = this.listView.Items[this.row].SubItems[this.column].Text;
 				this.listView.Focus();
 				this.numTextBox.Visible = false;
 			}
@@ -494,14 +491,14 @@ namespace Agilent.BELDEREX.GuiModels
 		private void SetTitleText(string text)
 		{
 			this.titleText = text;
-			if(this.raw >= 0)
-				this.listView.Items[this.raw].SubItems[this.column].Text = this.titleText;
+			if(this.row >= 0)
+				this.listView.Items[this.row].SubItems[this.column].Text = this.titleText;
 		}
 
 		private string GetTitleText()
 		{
-			if(this.raw >= 0)
-				this.titleText = this.listView.Items[this.raw].SubItems[this.column].Text;
+			if(this.row >= 0)
+				this.titleText = this.listView.Items[this.row].SubItems[this.column].Text;
 			return this.titleText;
 		}
 		/// <summary>
@@ -518,16 +515,16 @@ namespace Agilent.BELDEREX.GuiModels
 			}
 			else
 			{
-				this.testCount.Value = (double)1;
+				this.testCount.Value = 1;
 			}
-			if(this.raw >= 0)
-				this.listView.Items[this.raw].SubItems[4].Text = Convert.ToString(this.testCount.Value);
+			if(this.row >= 0)
+				this.listView.Items[this.row].SubItems[4].Text = Convert.ToString(this.testCount.Value);
 		}
 		
 		private IQualifiedDouble GetTestCount()
 		{
-			if(this.raw >= 0)
-				this.testCount.Value  = Convert.ToDouble(this.listView.Items[this.raw].SubItems[4].Text);
+			if(this.row >= 0)
+				this.testCount.Value  = Convert.ToDouble(this.listView.Items[this.row].SubItems[4].Text);
 			return this.testCount;
 		}
 		

@@ -48,7 +48,7 @@ namespace Agilent.BELDEREX.GuiModels
 
 		private void setButtonsState(bool state)
 		{
-			foreach(NonSelectableButton i in this.buttons) i.Visible = state;
+			foreach(NonSelectableButton button in this.buttons) button.Visible = state;
 		}
 
 		protected override void OperateOnEnter()
@@ -81,13 +81,13 @@ namespace Agilent.BELDEREX.GuiModels
 			if(e.KeyCode == System.Windows.Forms.Keys.ControlKey)
 			{
 				for(int i=0; i<this.targets.Length; i++)
-					if((this.targets[i] as ControlKey) != null) this.targets[i].Up();
+					if(this.targets[i] is ControlKey) this.targets[i].Up();
 				return;
 			}
 			if(e.KeyCode == System.Windows.Forms.Keys.ShiftKey)
 			{
 				for(int i=0; i<this.targets.Length; i++)
-					if((this.targets[i] as ShiftKey) != null) this.targets[i].Up();
+					if(this.targets[i] is ShiftKey) this.targets[i].Up();
 			}		
 		}
 
@@ -96,13 +96,13 @@ namespace Agilent.BELDEREX.GuiModels
 			if(e.KeyCode == System.Windows.Forms.Keys.ControlKey)
 			{
 				for(int i=0; i<this.targets.Length; i++)
-					if((this.targets[i] as ControlKey) != null) this.targets[i].Down();
+					if(this.targets[i] is ControlKey) this.targets[i].Down();
 				return;
 			}
 			if(e.KeyCode == System.Windows.Forms.Keys.ShiftKey)
 			{
 				for(int i=0; i<this.targets.Length; i++)
-					if((this.targets[i] as ShiftKey) != null) this.targets[i].Down();
+					if(this.targets[i] is ShiftKey) this.targets[i].Down();
 			}
 		}
 
