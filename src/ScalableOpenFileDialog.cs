@@ -26,12 +26,12 @@ namespace Agilent.BELDEREX.GuiModels
 		/// codes below count down from it, so CDN_SELCHANGE is 0xFFFFFDA6 and CDN_FILEOK is
 		/// 0xFFFFFDA2. They are compared with NMHDR.code, which is a uint.
 		/// </summary>
-		private const uint CDN_FIRST = unchecked((uint)(0U - (0U + 601U)));
-		private const uint CDN_INITDONE = unchecked((uint)(CDN_FIRST - 0x0000));
-		private const uint CDN_SELCHANGE = unchecked((uint)(CDN_FIRST - 0x0001));
-		private const uint CDN_FOLDERCHANGE = unchecked((uint)(CDN_FIRST - 0x0002));
-		private const uint CDN_HELP = unchecked((uint)(CDN_FIRST - 0x0004));
-		private const uint CDN_FILEOK = unchecked((uint)(CDN_FIRST - 0x0005));
+		private const uint CDN_FIRST = unchecked(0U - 601U);
+		private const uint CDN_INITDONE = CDN_FIRST - 0x0000;
+		private const uint CDN_SELCHANGE = CDN_FIRST - 0x0001;
+		private const uint CDN_FOLDERCHANGE = CDN_FIRST - 0x0002;
+		private const uint CDN_HELP = CDN_FIRST - 0x0004;
+		private const uint CDN_FILEOK = CDN_FIRST - 0x0005;
 		private const int GW_CHILD = 5;
 		private const int DWL_MSGRESULT = 0;
 		private const int FNERR_BUFFERTOOSMALL = 12291;
@@ -865,13 +865,9 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <returns>The ComboBox text describing a filename.</returns>
 		private string GetFileNameDialogItemText(IntPtr hDlg)
 		{
-			// These local uint copies match SendMessage's uiMsg parameter type.
-			const uint WM_GETTEXT = 0x000D;
-			const uint WM_GETTEXTLENGTH = 0x000E;
-
 			IntPtr cb = GetDlgItem(GetParent(hDlg), IDC_COMBO_FILENAME);
 
-			int textLen = (int)SendMessage(cb, WM_GETTEXTLENGTH, 0, IntPtr.Zero);
+			int textLen = SendMessage(cb, WM_GETTEXTLENGTH, 0, IntPtr.Zero);
 
 			System.Text.StringBuilder textBuffer = new System.Text.StringBuilder(textLen);
 
@@ -930,9 +926,7 @@ namespace Agilent.BELDEREX.GuiModels
 			// PtrToStringBSTR returns the whole allocated length, so the list is followed by
 			// padding nulls, and cutting at the first "\0\0" drops them. Without a "\0\0",
 			// Substring throws.
-			string[] result = filePathsLine.Substring(0, filePathsLine.IndexOf("\0\0")).Split('\0');
-
-			return result;
+			return filePathsLine.Substring(0, filePathsLine.IndexOf("\0\0")).Split('\0');
 		}
 
 		/// <summary>
@@ -976,7 +970,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <returns>The size (character count).</returns>
 		private int GetFilesSize(IntPtr DialogHandle)
 		{
-			return (int)SendMessage(GetParent(DialogHandle), CDM_GETSPEC, 0, IntPtr.Zero);
+			return SendMessage(GetParent(DialogHandle), CDM_GETSPEC, 0, IntPtr.Zero);
 		}
 
 		/// <summary>
@@ -986,7 +980,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <returns>The size (character count).</returns>
 		private int GetPathSize(IntPtr DialogHandle)
 		{
-			return (int)SendMessage(GetParent(DialogHandle), CDM_GETFOLDERPATH, 0, IntPtr.Zero);
+			return SendMessage(GetParent(DialogHandle), CDM_GETFOLDERPATH, 0, IntPtr.Zero);
 		}
 
 		/// <summary>
@@ -1148,11 +1142,11 @@ namespace Agilent.BELDEREX.GuiModels
 				return string.Empty;
 			}
 
-			string[] acceptableSeparator = target.Split(source);
+			string[] filterParts = target.Split(source);
 
 			// Description and pattern pairs always split into an even count. "A|*.a|B" splits into
 			// 3 and is rejected.
-			if (acceptableSeparator.Length % 2 != 0)
+			if (filterParts.Length % 2 != 0)
 			{
 				throw new ArgumentException(ExceptionMessage.InvalidFilterString);
 			}
@@ -1163,23 +1157,23 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <summary>
 		/// Initializes all the members.
 		/// </summary>
-		/// <param name="x">An instance of ScalableOpenFileDialog.</param>
-		private static void Initialize(ScalableOpenFileDialog x)
+		/// <param name="dialog">An instance of ScalableOpenFileDialog.</param>
+		private static void Initialize(ScalableOpenFileDialog dialog)
 		{
 			// Shared by the constructor and Reset. Reset replaces setup and setupFlag, so
 			// FilterIndex and the flags return to defaults, but FileOk and HelpRequest subscribers
 			// are kept.
-			x.pointerOfSetup = IntPtr.Zero;
-			x.setup = new OPENFILENAME();
-			x.setup.lpfnHook = new Hook(x.HookProcedure);
-			x.setupFlag = new OPENFILENAMEFLAG();
-			x.defaultExtension = string.Empty;
-			x.filter = string.Empty;
-			x.initialDirectory = string.Empty;
-			x.title = string.Empty;
-			x.addExtension = true;
-			x.restoreDirectory = false;
-			x.fileNames = new string[0];
+			dialog.pointerOfSetup = IntPtr.Zero;
+			dialog.setup = new OPENFILENAME();
+			dialog.setup.lpfnHook = new Hook(dialog.HookProcedure);
+			dialog.setupFlag = new OPENFILENAMEFLAG();
+			dialog.defaultExtension = string.Empty;
+			dialog.filter = string.Empty;
+			dialog.initialDirectory = string.Empty;
+			dialog.title = string.Empty;
+			dialog.addExtension = true;
+			dialog.restoreDirectory = false;
+			dialog.fileNames = new string[0];
 		}
 
 		/// <summary>
