@@ -34,8 +34,7 @@ namespace Agilent.BELDEREX.GuiModels {
     }
 
     protected override void WndProc(ref Message message){
-      int msg = message.Msg;
-      if(msg == WM_QUERYENDSESSION){
+      if(message.Msg == WM_QUERYENDSESSION){
 	// Result 1 lets the logoff proceed. The flag is set before OnSessionEnding so that a close
 	// started from there sees it in OnClosing.
 	message.Result = new IntPtr(1);

@@ -14,10 +14,9 @@ namespace Agilent.BELDEREX.GuiModels {
       font = (System.Drawing.Font)(resources.GetObject("$this.Font"));
       // Color.Empty lets the target inherit its parent's fore color instead of a fixed one.
       foreColor = Color.Empty;
-      Color temp = SystemColors.Control;
       // Each channel is the midpoint of the system Control color and 155, truncated: a channel of
       // 240 gives (240 + 155) / 2 = 197.
-      backColor = Color.FromArgb((temp.R + 155)/2, 
+      backColor = Color.FromArgb((SystemColors.Control.R + 155)/2, 
 				 (SystemColors.Control.G + 155)/2, 
 				 (SystemColors.Control.B + 155)/2);
     }

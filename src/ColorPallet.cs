@@ -14,8 +14,7 @@ namespace Agilent.BELDEREX.GuiModels
         #region static construction
         static ColorPallet()
         {
-            Color systemColor = System.Drawing.SystemColors.Control;
-            ControlBright = Color.FromArgb((systemColor.R + 510) / 3, (System.Drawing.SystemColors.Control.G + 510) / 3, (System.Drawing.SystemColors.Control.B + 510) / 3);
+            ControlBright = Color.FromArgb((System.Drawing.SystemColors.Control.R + 510) / 3, (System.Drawing.SystemColors.Control.G + 510) / 3, (System.Drawing.SystemColors.Control.B + 510) / 3);
         }
         #endregion
     }

@@ -8,8 +8,8 @@ namespace Agilent.BELDEREX.GuiModels
 	/// </summary>
 	public interface ICancelWaitIndicator : IWaitIndicator
 	{
-		#region Methods ----------------------------------------------------
+		#region Events -----------------------------------------------------
 		event EventHandler Cancelled;
-		#endregion Methods
+		#endregion Events
 	}
 }

@@ -47,7 +47,7 @@ namespace Agilent.BELDEREX.GuiModels
         /// Adds the specified provider to the item.
         /// </summary>
         /// <param name="provider">IObjectGuiMediatorProvider to add.</param>
-        /// <returns>Number of providers to add.</returns>
+        /// <returns>The index at which the provider was added.</returns>
         public int Add(object provider)
         {
             // Returns the index the provider was added at and rejects null and duplicates.

@@ -1,4 +1,4 @@
 namespace Agilent.BELDEREX.Nls.Local
 {
-	// Holds no type yet; coordinators import it.
+	// Holds no type; the descriptor coordinators name it in a using directive.
 }
