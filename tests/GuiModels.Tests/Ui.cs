@@ -124,7 +124,7 @@ namespace GuiModels.Tests {
       timer.Start();
     }
 
-    // Hides a dialog still up after 3 s, so a broken job fails its test instead of hanging it.
+    // Hides a dialog still up after 3 s, so a broken dialog fails its test instead of hanging it.
     public static void Guard( Form dialog ) {
       var timer = new Timer { Interval = 3000 };
       timer.Tick += ( s, e ) => {
