@@ -137,17 +137,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <param name="e"></param>
 		private void panel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			// The lines draw a sunken bevel round the button: dark on the top two rows, window
-			// colour on the bottom row and on the right edge at x = 18, inside the 19-pixel panel.
-			using(Pen pen=new Pen(SystemColors.ControlDark))
-			{
-				e.Graphics.DrawLine(pen, 0, 0, 17, 0);
-				pen.Color=SystemColors.ControlDarkDark;
-				e.Graphics.DrawLine(pen, 0, 1, 16, 1);
-				pen.Color=SystemColors.Window;
-				e.Graphics.DrawLine(pen, 0, 21, 17, 21);		
-				e.Graphics.DrawLine(pen, 18, 0, 18, 21);
-			}
+			DrawButtonBevel(e.Graphics);
 		}
 
 		protected override void OnLoad(System.EventArgs e)

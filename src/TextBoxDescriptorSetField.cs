@@ -224,15 +224,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <param name="e"></param>
 		private void panel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			using(Pen pen=new Pen(SystemColors.ControlDark))
-			{
-				e.Graphics.DrawLine(pen, 0, 0, 17, 0);
-				pen.Color=SystemColors.ControlDarkDark;
-				e.Graphics.DrawLine(pen, 0, 1, 16, 1);
-				pen.Color=SystemColors.Window;
-				e.Graphics.DrawLine(pen, 0, 21, 17, 21);		
-				e.Graphics.DrawLine(pen, 18, 0, 18, 21);
-			}
+			DrawButtonBevel(e.Graphics);
 		}
 
 		private void multiSelectButton_Click(object sender, System.EventArgs e)

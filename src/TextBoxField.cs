@@ -33,6 +33,23 @@ namespace Agilent.BELDEREX.GuiModels
 			this.textBox.TextChanged	+= new EventHandler(this.textBox_TextChanged);
 		}
 
+		/// <summary>
+		/// Draws the sunken bevel round a field's button panel: dark on the top two rows, window
+		/// colour on the bottom row and on the right edge at x = 18, inside the 19-pixel panel.
+		/// </summary>
+		protected static void DrawButtonBevel(Graphics graphics)
+		{
+			using(Pen pen=new Pen(SystemColors.ControlDark))
+			{
+				graphics.DrawLine(pen, 0, 0, 17, 0);
+				pen.Color=SystemColors.ControlDarkDark;
+				graphics.DrawLine(pen, 0, 1, 16, 1);
+				pen.Color=SystemColors.Window;
+				graphics.DrawLine(pen, 0, 21, 17, 21);
+				graphics.DrawLine(pen, 18, 0, 18, 21);
+			}
+		}
+
 		#region Public Properties
 		public override string Text
 		{

@@ -524,14 +524,7 @@ namespace Agilent.BELDEREX.GuiModels
 		/// <param name="args"></param>
 		protected virtual void keypadBase_Paint(object sender, System.Windows.Forms.PaintEventArgs args)
 		{
-			Pen pen=new Pen(SystemColors.ControlDark);
-			args.Graphics.DrawLine(pen, 0, 0, 17, 0);
-			pen.Color=SystemColors.ControlDarkDark;
-			args.Graphics.DrawLine(pen, 0, 1, 16, 1);
-			pen.Color=SystemColors.Window;
-			args.Graphics.DrawLine(pen, 0, 21, 17, 21);		
-			args.Graphics.DrawLine(pen, 18, 0, 18, 21);
-			pen.Dispose();
+			DrawButtonBevel(args.Graphics);
 		}
 
 		/// <summary>
