@@ -391,11 +391,19 @@ namespace Agilent.BELDEREX.GuiModels
 								  textField);
 		}
 
+		/// <summary>
+		/// True when the text is the cached value, with or without its unit.
+		/// </summary>
+		private bool IsCurrentValue(string text)
+		{
+			return text == currentValue || text == currentValueWithUnit;
+		}
+
 		private void SetValue(string text, bool nonUnit)
 		{
 			// Text equal to the cached value (with or without its unit) skips the proxy and only
 			// restores the display with its unit.
-			if (currentValue != text && currentValueWithUnit != text) {
+			if (!IsCurrentValue(text)) {
 				try {
 					SetValueInternal(text, nonUnit);
 				} catch (NlsException e) {
@@ -414,7 +422,7 @@ namespace Agilent.BELDEREX.GuiModels
 
         private void SetValueForValidating(string text, bool nonUnit)
         {
-            if (currentValue != text && currentValueWithUnit != text)
+            if (!IsCurrentValue(text))
             {
                 try
                 {
@@ -830,7 +838,7 @@ namespace Agilent.BELDEREX.GuiModels
 			try {
 				// SetValue raises ValueChanged itself when it commits a new value; the pick of the
 				// value already shown is announced here.
-				bool shown = (textField.Text == currentValue) || (textField.Text == currentValueWithUnit);
+				bool shown = IsCurrentValue(textField.Text);
 				SetValue(textField.Text, true);
 				if (shown) {
 					onValueChanged(this, EventArgs.Empty);
@@ -903,7 +911,7 @@ namespace Agilent.BELDEREX.GuiModels
 						// commits the value and raises ValueChanged; the pick of the value already
 						// shown is announced here.
 						SetText(itemizer.SelectedItems[0].ToString());
-						bool shown = (textField.Text == currentValue) || (textField.Text == currentValueWithUnit);
+						bool shown = IsCurrentValue(textField.Text);
 						SetValue(textField.Text, true);
 						if (shown) {
 							onValueChanged(this, EventArgs.Empty);
